@@ -191,7 +191,7 @@ public class AppTagWriterConf
     /// advances after the delay plus 1000 ms scaled by the short rate. With a delay of 200 and a
     /// rate of 0.5, for example, the page turns at 700 ms.
     /// </summary>
-    public static List<Tag> getNextButton(TagWriterOptions options, string pageid, int delay, bool isYPos=false)
+    public static List<Tag> getNextButton(TagWriterOptions options, string pageid, int delay = 0, bool isYPos=false)
     {
         if (options.IsAutomation())
         {

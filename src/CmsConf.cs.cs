@@ -22,8 +22,7 @@ public class CmsConf
     }
 
     /// <summary>
-    /// Returns def for a null string or unparsable text. An out-of-range number raises
-    /// OverflowException, which is not caught here.
+    /// Returns def for a null string, unparsable text or an out-of-range number.
     /// </summary>
     public static int? parseInteger(string str, int? def)
     {
@@ -35,7 +34,7 @@ public class CmsConf
                 result = int.Parse(str.Trim());
             }
         }
-        catch (FormatException)
+        catch (Exception e) when (e is FormatException || e is OverflowException)
         {
         }
 
@@ -54,7 +53,7 @@ public class CmsConf
             return null;
         }
 
-        string path = url.AbsoluteUri;
+        string path = url.AbsolutePath;
         if (!path.StartsWith("/"))
         {
             path = "/" + path;
@@ -89,7 +88,7 @@ public class CmsConf
         {
             return null;
         }
-        string absoluteUri = url.AbsoluteUri;
+        string absoluteUri = url.AbsolutePath;
         int num = absoluteUri.LastIndexOf("/");
         if (num >= 0)
         {

@@ -9,6 +9,8 @@ using System.Text.RegularExpressions;
 public abstract class DataGenerator
 {
     public const string lineSeparator = "\r\n";
+    public const string PAGEID_NEXT_SYMBOL = "$PAGEID_NEXT_SYMBOL$";
+    public const string PAGEID_SKIPTO_SYMBOL = "$PAGEID_SKIPTO_SYMBOL$";
     protected string genstring;
     protected string skipto_pageid;
 

@@ -35,7 +35,7 @@ public class DataGeneratorLinker : List<DataGenerator> {
             if (tempDataGenerator_prev != null)
 			{
                 string2open.Append(tempDataGenerator_prev.symbol2real(
-                    tempDataGenerator.getFirstPageid(), tempDataGenerator.getSkiptoPageid()));
+                    tempDataGenerator.getFirstPageid(), tempDataGenerator_prev.getSkiptoPageid()));
                 string2open.Append(DataGenerator.lineSeparator);
             }
             tempDataGenerator_prev = tempDataGenerator;

@@ -1,0 +1,20 @@
+/// <summary>
+/// One image of the word data (word, sentence, definition and etymology images); type names the
+/// media kind where the data gives one ("img").
+/// </summary>
+public class ImageData
+{
+    public string type;
+    public string url;
+
+    public ImageData(string url, string type = null)
+    {
+        this.url = url;
+        this.type = type;
+    }
+
+    public string getImgUrl_forService()
+    {
+        return url;
+    }
+}

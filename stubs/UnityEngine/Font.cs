@@ -1,0 +1,19 @@
+// Part of the Unity engine stand-in.
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A font, known by name only.
+    /// </summary>
+    public class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string name)
+        {
+            this.name = name;
+        }
+    }
+}

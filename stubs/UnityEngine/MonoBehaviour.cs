@@ -1,0 +1,116 @@
+// Part of the Unity engine stand-in.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A script component. The host sends it Awake (when added), Start (before its first Update), Update
+    /// (every frame while active and enabled) and OnDestroy, found by name on the script's own methods.
+    /// Its coroutines advance every frame after Update while its GameObject is active.
+    /// </summary>
+    public class MonoBehaviour : Behaviour
+    {
+        private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
+        internal bool started;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            Coroutine c = new Coroutine(this, routine);
+            EngineHost.coroutines.Add(c);
+            c.step();
+            return c;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.owner == this)
+            {
+                routine.done = true;
+            }
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine c in EngineHost.coroutines)
+            {
+                if (c.owner == this && c.root == routine)
+                {
+                    c.done = true;
+                }
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in EngineHost.coroutines)
+            {
+                if (c.owner == this)
+                {
+                    c.done = true;
+                }
+            }
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+
+        internal bool hasMessage(string message)
+        {
+            return findMessage(GetType(), message) != null;
+        }
+
+        /// <summary>Calls the script's own parameterless method of that name, if any; a Start returning IEnumerator runs as a coroutine.</summary>
+        internal void sendMessage(string message)
+        {
+            MethodInfo m = findMessage(GetType(), message);
+            if (m == null)
+            {
+                return;
+            }
+            try
+            {
+                object result = m.Invoke(this, null);
+                if (result is IEnumerator routine)
+                {
+                    StartCoroutine(routine);
+                }
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+        }
+
+        private static MethodInfo findMessage(Type type, string message)
+        {
+            lock (messages)
+            {
+                if (messages.TryGetValue((type, message), out MethodInfo found))
+                {
+                    return found;
+                }
+                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    found = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    if (found != null)
+                    {
+                        break;
+                    }
+                }
+                messages[(type, message)] = found;
+                return found;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Part of the Unity engine stand-in.
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Where a text sits in its rectangle.
+    /// </summary>
+    public enum TextAnchor
+    {
+        UpperLeft,
+        UpperCenter,
+        UpperRight,
+        MiddleLeft,
+        MiddleCenter,
+        MiddleRight,
+        LowerLeft,
+        LowerCenter,
+        LowerRight
+    }
+}

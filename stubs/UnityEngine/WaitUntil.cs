@@ -1,0 +1,23 @@
+// Part of the Unity engine stand-in.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Yielded by a coroutine: resumes on the first frame the predicate is true.
+    /// </summary>
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate)
+        {
+            this.predicate = predicate;
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !predicate(); }
+        }
+    }
+}
