@@ -247,15 +247,16 @@ public class AppMenuHistory
 
     /// <summary>
     /// The cached string is never stored back, since only the parameter is assigned, so the path is
-    /// rebuilt on every call. Stack enumeration runs from top to bottom, so the current menu comes
-    /// first, and saved main menus are left out.
+    /// rebuilt on every call. The path runs from the first menu to the current one, and saved main
+    /// menus are left out.
     /// </summary>
     private string toTreesInternal(string trees, string del)
     {
         if (trees == null)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            using (IEnumerator<AppMenu> enumerator = history.GetEnumerator())
+            // A stack enumerates top first: a reversed copy walks it bottom first.
+            using (IEnumerator<AppMenu> enumerator = new Stack<AppMenu>(history).GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {

@@ -79,7 +79,8 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 		if (ActivityMain.config_error == null) {
 			if (!intro.gameObject.activeSelf)
 				intro.gameObject.SetActive(true);
-			appProgress = AppProgress.LOADING;
+			// LOADING follows INTRO only, so the screens are loaded once.
+			if (appProgress == AppProgress.INTRO) appProgress = AppProgress.LOADING;
 		}
 	}
 

@@ -187,7 +187,9 @@ public class TagPageObject : JEffectListener
                 // layout.
                 tagList = this.page.getList();
             }
-            string text = this.page.getName();
+            // The patterns below end in the "]" of the script's "[pageid]" line; page names come
+            // without it.
+            string text = this.page.getName() + "]";
             TagPageObject.PAGE_TYPE pageType = TagPageObject.PAGE_TYPE.NORMAL;
             if (text == "basic]" || text == "basictest.end]")
             {

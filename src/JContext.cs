@@ -1,0 +1,7 @@
+/// <summary>
+/// Global context holder: the running activity.
+/// </summary>
+public class JContext : Singleton<JContext>
+{
+    public Activity activity;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Direction of a paging move.
+/// </summary>
+public enum PagingDirection
+{
+    RIGHT, LEFT, UP, DOWN
+}

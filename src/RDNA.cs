@@ -1,0 +1,4 @@
+// TagPageObject imports this namespace; no type comes from it.
+namespace RDNA
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Outcome of composing an image.
+/// </summary>
+public enum ResultCode
+{
+    OK,
+    ERROR,
+}

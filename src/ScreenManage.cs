@@ -1,0 +1,6 @@
+/// <summary>
+/// The management screen.
+/// </summary>
+public class ScreenManage : Screen
+{
+}

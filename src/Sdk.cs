@@ -1,0 +1,4 @@
+// The device SDK's namespace: GameMain imports it and uses nothing from it.
+namespace Sdk
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// A learner account.
+/// </summary>
+public class User
+{
+    public enum TYPE
+    {
+        NONE
+    }
+}
