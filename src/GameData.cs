@@ -1,15 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// App-wide state: the demo part to start in, the full-screen waiting notice (written to the log) and
-/// the logged-in user id.
+/// App-wide state: the demo part to start in and the full-screen waiting notice (written to the log).
 /// </summary>
 public static class GameData
 {
     /// <summary>0 starts at the intro; any other value starts the demo part at ScreenLearnLoading.</summary>
     public static int demoPartIdx;
-
-    private static string userId;
 
     public static void setFullNotice(string msg)
     {
@@ -23,6 +20,5 @@ public static class GameData
 
     public static void setUserId(string id)
     {
-        userId = id;
     }
 }

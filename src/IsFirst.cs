@@ -3,6 +3,5 @@
 /// </summary>
 public enum IsFirst
 {
-    YES,
-    NO
+    YES
 }

@@ -21,8 +21,6 @@ public class ScreenMain : Screen
     /// <summary>Set while another screen is current: refresh when this one next appears.</summary>
     public bool forceRefresh;
 
-    private Type webviewClass;
-
     private Text loginText;
 
     // built when the screen is made: sign-in may report (and refresh) before the screens are loaded
@@ -45,7 +43,6 @@ public class ScreenMain : Screen
 
     public void setWebviewClass(Type webviewClass)
     {
-        this.webviewClass = webviewClass;
     }
 
     public void LoadScreenData()

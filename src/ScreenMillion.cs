@@ -7,15 +7,11 @@ public class ScreenMillion : Screen
 {
     public enum State
     {
-        NONE,
         State
     }
 
-    public State state { get; private set; }
-
     public void ChangeState(State state)
     {
-        this.state = state;
         Debug.Log("ScreenMillion state: " + state);
     }
 }

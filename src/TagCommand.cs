@@ -20,9 +20,4 @@ public class TagCommand : Tag
         writer.attribute("command", command);
         base.writeAttributes(writer);
     }
-
-    public string getCommand()
-    {
-        return command;
-    }
 }

@@ -28,14 +28,4 @@ public class TagMovie : Tag
         mediaNextPage = pageid;
         return this;
     }
-
-    public string getUrl()
-    {
-        return url;
-    }
-
-    public string getMediaNextPage()
-    {
-        return mediaNextPage;
-    }
 }

@@ -22,7 +22,7 @@ namespace Server
         private class Account
         {
             public int useridx;
-            public string email, name, id, password;
+            public string email, id, password;
             public DateTime paidUntil = DateTime.MinValue;
             public List<XmlElement> alarms = new List<XmlElement>();
         }
@@ -49,7 +49,6 @@ namespace Server
                 {
                     useridx = int.Parse(a.GetAttribute("useridx")),
                     email = a.GetAttribute("email"),
-                    name = a.GetAttribute("name"),
                     id = a.GetAttribute("id"),
                     password = a.GetAttribute("password")
                 };
@@ -135,7 +134,6 @@ namespace Server
                     account = new Account { useridx = nextUseridx(), email = request.GetAttribute("email") };
                     accounts.Add(account);
                 }
-                account.name = request.GetAttribute("name");
                 return signIn(account, response);
             }
             if (cmd == "grouplogin")

@@ -11,11 +11,6 @@ namespace UnityEngine
 
         public static int exitCode { get; internal set; }
 
-        public static void Quit()
-        {
-            Quit(0);
-        }
-
         public static void Quit(int exitCode)
         {
             Debug.Log("Application.Quit(" + exitCode + ")");

@@ -17,23 +17,6 @@ namespace UnityEngine
             get { return playing && clip != null && Time.timeAsDouble - startTime < clip.length; }
         }
 
-        /// <summary>Seconds played of the clip (0 when stopped).</summary>
-        public float time
-        {
-            get
-            {
-                if (!isPlaying)
-                {
-                    return 0f;
-                }
-                return (float)(Time.timeAsDouble - startTime);
-            }
-            set
-            {
-                startTime = Time.timeAsDouble - value;
-            }
-        }
-
         public void Play()
         {
             playing = true;

@@ -12,7 +12,6 @@ namespace UnityEngine
         // scene root objects in sibling order
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        private static readonly List<(Object obj, double time)> toDestroy = new List<(Object, double)>();
 
         /// <summary>
         /// One frame: advances Time, sends Start (first frame of a component) then Update to every active
@@ -25,15 +24,6 @@ namespace UnityEngine
             Time.now += deltaTime;
             Input.down.UnionWith(Input.pending);
             Input.pending.Clear();
-
-            foreach ((Object obj, double time) in toDestroy.ToArray())
-            {
-                if (time <= Time.now)
-                {
-                    toDestroy.Remove((obj, time));
-                    Object.Destroy(obj);
-                }
-            }
 
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
             foreach (GameObject root in roots.ToArray())
@@ -80,7 +70,6 @@ namespace UnityEngine
                 root.destroyTree(false);
             }
             coroutines.Clear();
-            toDestroy.Clear();
             Time.now = 0;
             Time.delta = 0;
             Time.frames = 0;
@@ -92,11 +81,6 @@ namespace UnityEngine
             Resources.cache.Clear();
             Graphic.fading.Clear();
             Microphone.recordings.Clear();
-        }
-
-        internal static void destroyLater(Object obj, float t)
-        {
-            toDestroy.Add((obj, Time.now + t));
         }
     }
 }

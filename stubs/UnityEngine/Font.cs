@@ -7,13 +7,5 @@ namespace UnityEngine
     /// </summary>
     public class Font : Object
     {
-        public Font()
-        {
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 }

@@ -7,10 +7,6 @@ namespace UnityEngine
     /// </summary>
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 }

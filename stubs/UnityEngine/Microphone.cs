@@ -10,11 +10,6 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, (AudioClip clip, double start, bool loop)> recordings = new Dictionary<string, (AudioClip, double, bool)>();
 
-        public static string[] devices
-        {
-            get { return new string[] { "Microphone" }; }
-        }
-
         /// <summary>Starts recording into a new clip of lengthSec seconds (null device = the default one).</summary>
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
@@ -26,15 +21,6 @@ namespace UnityEngine
         public static void End(string deviceName)
         {
             recordings.Remove(deviceName ?? "");
-        }
-
-        public static bool IsRecording(string deviceName)
-        {
-            if (!recordings.TryGetValue(deviceName ?? "", out var r))
-            {
-                return false;
-            }
-            return r.loop || (Time.timeAsDouble - r.start) < r.clip.length;
         }
 
         /// <summary>The sample the recording has reached in its clip.</summary>

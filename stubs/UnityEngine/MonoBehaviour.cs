@@ -30,44 +30,9 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineHost.coroutines)
-            {
-                if (c.owner == this && c.root == routine)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in EngineHost.coroutines)
-            {
-                if (c.owner == this)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
-        }
-
-        internal bool hasMessage(string message)
-        {
-            return findMessage(GetType(), message) != null;
         }
 
         /// <summary>Calls the script's own parameterless method of that name, if any; a Start returning IEnumerator runs as a coroutine.</summary>

@@ -40,20 +40,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys obj once t seconds of Time have passed.</summary>
-        public static void Destroy(Object obj, float t)
-        {
-            EngineHost.destroyLater(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             Destroy(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            // one scene only: nothing is unloaded
         }
 
         /// <summary>
@@ -74,11 +63,6 @@ namespace UnityEngine
             T other = (T)original.MemberwiseClone();
             other.name = original.name + "(Clone)";
             return other;
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
         }
 
         /// <summary>The first T on an active object of the scene, or null.</summary>
@@ -123,11 +107,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
         }
 
         public override bool Equals(object other)

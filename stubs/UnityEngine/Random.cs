@@ -14,11 +14,5 @@ namespace UnityEngine
         {
             return max <= min ? min : rnd.Next(min, max);
         }
-
-        /// <summary>min and max inclusive.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)rnd.NextDouble() * (max - min);
-        }
     }
 }

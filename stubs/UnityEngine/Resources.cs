@@ -23,13 +23,13 @@ namespace UnityEngine
             Object asset;
             if (typeof(T) == typeof(Sprite))
             {
-                Texture2D texture = new Texture2D(100, 100);
+                Texture2D texture = new Texture2D();
                 texture.name = name;
                 asset = Sprite.Create(texture, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
             }
             else if (typeof(T) == typeof(Texture2D) || typeof(T) == typeof(Texture))
             {
-                asset = new Texture2D(100, 100);
+                asset = new Texture2D();
             }
             else if (typeof(T) == typeof(AudioClip))
             {

@@ -3,12 +3,9 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// An image's size (no pixels are drawn).
+    /// An image (no pixels are drawn).
     /// </summary>
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-
-        public virtual int height { get; set; }
     }
 }

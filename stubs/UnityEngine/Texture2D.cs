@@ -3,14 +3,9 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// A blank texture of a given size.
+    /// A blank texture.
     /// </summary>
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 }

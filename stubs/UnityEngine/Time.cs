@@ -26,11 +26,6 @@ namespace UnityEngine
             get { return delta; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return (float)now; }
-        }
-
         public static int frameCount
         {
             get { return frames; }

@@ -25,12 +25,6 @@ namespace UnityEngine
             set { eulerAngles = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return Quaternion.Euler(eulerAngles); }
-            set { eulerAngles = value.eulerAngles; }
-        }
-
         public Vector3 position
         {
             get
@@ -124,11 +118,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? EngineHost.roots.IndexOf(gameObject) : parentTransform.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null)
@@ -141,11 +130,6 @@ namespace UnityEngine
                 parentTransform.children.Remove(this);
                 parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
             }
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
         }
 
         public void SetAsLastSibling()

@@ -30,12 +30,6 @@ namespace UnityEngine.UI
             startFade(target, duration);
         }
 
-        /// <summary>Fades the alpha to alpha over duration seconds.</summary>
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            startFade(new Color(color.r, color.g, color.b, alpha), duration);
-        }
-
         private void startFade(Color target, float duration)
         {
             fading.Remove(this);

@@ -11,8 +11,7 @@ namespace UnityEngine.UI
         {
             None,
             ColorTint,
-            SpriteSwap,
-            Animation
+            SpriteSwap
         }
 
         public Graphic targetGraphic { get; set; }
@@ -20,7 +19,5 @@ namespace UnityEngine.UI
         public Transition transition { get; set; } = Transition.ColorTint;
 
         public SpriteState spriteState { get; set; }
-
-        public bool interactable { get; set; } = true;
     }
 }

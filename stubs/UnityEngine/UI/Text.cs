@@ -16,7 +16,5 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
 
         public bool resizeTextForBestFit { get; set; }
-
-        public float lineSpacing { get; set; } = 1f;
     }
 }

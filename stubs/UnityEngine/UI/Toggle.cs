@@ -30,12 +30,7 @@ namespace UnityEngine.UI
         public bool isOn
         {
             get { return on; }
-            set { set(value, true); }
-        }
-
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            set(value, false);
+            set { set(value); }
         }
 
         private void Start()
@@ -43,7 +38,7 @@ namespace UnityEngine.UI
             showGraphic();
         }
 
-        private void set(bool value, bool notify)
+        private void set(bool value)
         {
             if (on == value)
             {
@@ -51,10 +46,7 @@ namespace UnityEngine.UI
             }
             on = value;
             showGraphic();
-            if (notify)
-            {
-                onValueChanged.Invoke(on);
-            }
+            onValueChanged.Invoke(on);
         }
 
         private void showGraphic()
