@@ -62,7 +62,8 @@ public class ServerJobsTests : IDisposable
     /// <summary>Runs frames (giving the server time) until the condition holds; bounded.</summary>
     private static void until(Func<bool> condition)
     {
-        for (int i = 0; i < 1000 && !condition(); i++)
+        DateTime deadline = DateTime.Now.AddSeconds(20);
+        while (DateTime.Now < deadline && !condition())
         {
             EngineHost.RunFrame();
             Thread.Sleep(2);
