@@ -1,9 +1,9 @@
+// Stand-in for the device's video player in the movie form: every movie counts as playing for
+// MOVIE_SECONDS, then the page stored with it in MovieNameStorage is asked for.
 using UnityEngine;
 
 /// <summary>
 /// Plays a clip (or a movie) once the delay is over and stops when the playback ends.
-/// The movie form is a stand-in for the device's video player: the movie counts as playing for
-/// MOVIE_SECONDS, then the page stored with it in MovieNameStorage is asked for.
 /// </summary>
 public class AudioPlayDelayEffect : JEffect
 {

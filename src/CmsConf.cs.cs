@@ -53,7 +53,7 @@ public class CmsConf
             return null;
         }
 
-        string path = url.AbsolutePath;
+        string path = url.LocalPath;
         if (!path.StartsWith("/"))
         {
             path = "/" + path;
@@ -88,7 +88,7 @@ public class CmsConf
         {
             return null;
         }
-        string absoluteUri = url.AbsolutePath;
+        string absoluteUri = url.LocalPath;
         int num = absoluteUri.LastIndexOf("/");
         if (num >= 0)
         {

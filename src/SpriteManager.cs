@@ -1,11 +1,10 @@
+// Stand-in for the sprite sheets: there is no sheet art, so frame 0 of an Image is the sprite it
+// shows and every other frame (of each motion) is a placeholder sprite of the same art and name
+// (frame 1 stands for the pressed look of a button). A sheet has FRAME_COUNT frames per motion.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-
-// Stand-in for the sprite sheets: there is no sheet art, so frame 0 of an Image is the sprite it
-// shows and every other frame (of each motion) is a placeholder sprite of the same art and name
-// (frame 1 stands for the pressed look of a button). A sheet has FRAME_COUNT frames per motion.
 
 /// <summary>
 /// Motion (row) and frame (column) of the sprite sheet shown by each Image.

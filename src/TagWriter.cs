@@ -8,8 +8,8 @@ using System.Text;
 /// <summary>
 /// Turns pages into script text. A page is its "[pageid]" line, a "page" line for a non-normal
 /// page type, then one XML-style element per tag whose attributes are the values set on the tag.
-/// A container's pages follow each other with no header. Lines end with
-/// DataGenerator.lineSeparator.
+/// A container's pages follow each other with no header; with no page at all it writes null. Lines
+/// end with DataGenerator.lineSeparator.
 /// </summary>
 public class TagWriter
 {
@@ -35,6 +35,10 @@ public class TagWriter
 
     public string toGen()
     {
+        if (pages.Count == 0)
+        {
+            return null;
+        }
         List<string> lines = new List<string>();
         foreach (TagPage page in pages)
         {

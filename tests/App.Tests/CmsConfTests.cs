@@ -22,6 +22,9 @@ public class CmsConfTests
         Assert.Equal("word_img", CmsConf.url2subdir(contents));
         Assert.Equal("apple.png", CmsConf.url2filename(contents));
         Assert.Equal("media_audio", CmsConf.url2subdir(new Uri("https://cdn.example.com/media/audio/a.mp3")));
+        Uri spaced = new Uri("http://files.example.org/media/audio/set 2/harbor bay.mp3");
+        Assert.Equal("media_audio_set_2", CmsConf.url2subdir(spaced));
+        Assert.Equal("harbor_bay.mp3", CmsConf.url2filename(spaced));
         Assert.Null(CmsConf.url2subdir(null));
     }
 

@@ -62,7 +62,8 @@ public class GeneratorTests
     public void BasicTestRound()
     {
         Has(new BasicTestSubbeginGenerator(o, "Round one", 1, IsFirst.YES).toGen(), "[basic_round_1]", "Round one",
-            "sys_audios/voice_first_round.mp3", "var.lpoint", "correct_cnt", "incorrect_cnt");
+            "sys_audios/voice_first_round.mp3", "var.lpoint",
+            "<setvar var=\"correct_cnt\" value=\"0\" />", "<setvar var=\"incorrect_cnt\" value=\"0\" />");
         Has(new BasicTestQuizGenerator(o, Words.Make("apple", 2), 1).toGen(), "[basictest.R1.(apple)]", "[basictest.R1.(apple).correct]",
             "[basictest.R1.(apple).incorrect.2]", "[basictest.R1.(apple).incorrect2.0]", "apple-short", "wrongA", "wrongC",
             "var.basictest.wrongcnt._2_apple", "+30");
@@ -80,8 +81,8 @@ public class GeneratorTests
     {
         List<BasicWord> words = Words.List(2);
         Has(new PrecheckBeginGenerator(o, words).toGen(), "[precheck_begin]", "sys_audios/voice_precheck.mp3");
-        Has(new PrecheckContentsGenerator(o, words).toGen(), "[precheck_contents]", "word1", "word2", "var.entrytest._2_word2",
-            "sys_images/precheck_card.png|sys_images/precheck_card_selected.png", "select");
+        Has(new PrecheckContentsGenerator(o, words).toGen(), "[precheck_contents]", "word1", "word2",
+            "sys_images/precheck_card.png|sys_images/precheck_card_selected.png", "clicksetvar=\"var.entrytest._2_word2=select\"");
         Has(new PrecheckQuizGenerator(o, words[0]).toGen(), "[prechecktest.(word1)]", "[prechecktest.(word1).incorrect2.2]",
             "word1-short", "wrongB");
         Has(new PrecheckEndGenerator(o, words).toGen(), "[precheck_end1]", "[precheck_sendall]", "$PAGEID_LAST_SYMBOL$");

@@ -60,6 +60,7 @@ public class LinkerTests
     {
         DataGeneratorLinker linker = new DataGeneratorLinker("empty");
         Assert.False(linker.add(new MyVocaCheckGenerator(o, Words.List(0))));
+        Assert.False(linker.add(new RestudyContentsGenerator(o, Words.List(0))));
         Assert.False(linker.add((DataGenerator)null));
         Assert.Empty(linker);
         Assert.Null(linker.toGen());
