@@ -41,9 +41,4 @@ public class EffectType
     {
         return name;
     }
-
-    public override string ToString()
-    {
-        return name;
-    }
 }

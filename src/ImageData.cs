@@ -7,12 +7,6 @@ public class ImageData
     public string type;
     public string url;
 
-    public ImageData(string url, string type = null)
-    {
-        this.url = url;
-        this.type = type;
-    }
-
     public string getImgUrl_forService()
     {
         return url;

@@ -3,18 +3,11 @@
 /// </summary>
 public class MenuItem
 {
-    private MenuType menuType;
+    public MenuType menuType;
 
-    private string menuKey;
+    public string menuKey;
 
-    private string title;
-
-    public MenuItem(MenuType menuType, string menuKey, string title)
-    {
-        this.menuType = menuType;
-        this.menuKey = menuKey;
-        this.title = title;
-    }
+    public string title;
 
     public string getMenuKeyString()
     {

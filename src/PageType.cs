@@ -21,9 +21,4 @@ public class PageType
     {
         return value;
     }
-
-    public override string ToString()
-    {
-        return value;
-    }
 }

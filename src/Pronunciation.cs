@@ -5,11 +5,6 @@ public class Pronunciation
 {
     public string url;
 
-    public Pronunciation(string url)
-    {
-        this.url = url;
-    }
-
     public string getProUrl_forService()
     {
         return url;

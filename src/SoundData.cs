@@ -5,11 +5,6 @@ public class SoundData
 {
     public string url;
 
-    public SoundData(string url)
-    {
-        this.url = url;
-    }
-
     public string getUrlForService()
     {
         return url;

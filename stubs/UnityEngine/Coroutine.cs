@@ -1,19 +1,17 @@
 // Part of the Unity engine stand-in.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     /// <summary>
     /// A running coroutine. Yielding null waits a frame; WaitForSeconds waits that much Time; a
-    /// CustomYieldInstruction (WaitUntil, WaitWhile) waits while keepWaiting; a Coroutine waits for it to end;
-    /// an IEnumerator runs nested at once and the caller resumes when it ends.
+    /// CustomYieldInstruction (WaitUntil, WaitWhile) waits while keepWaiting.
     /// </summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        private readonly IEnumerator routine;
         private object waitingFor;
         private double resumeTime;
         private int lastStepFrame = -1;
@@ -22,7 +20,7 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            stack.Push(routine);
+            this.routine = routine;
         }
 
         /// <summary>Called once a frame by the host: steps on if what it waits for is over.</summary>
@@ -63,8 +61,6 @@ namespace UnityEngine
                     return Time.timeAsDouble >= resumeTime;
                 case CustomYieldInstruction custom:
                     return !custom.keepWaiting;
-                case Coroutine other:
-                    return other.done;
                 default:
                     return true;
             }
@@ -74,41 +70,24 @@ namespace UnityEngine
         internal void step()
         {
             lastStepFrame = Time.frameCount;
-            while (!done)
+            try
             {
-                IEnumerator top = stack.Peek();
-                bool more;
-                try
+                if (!routine.MoveNext())
                 {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
                     done = true;
                     return;
                 }
-                if (!more)
-                {
-                    stack.Pop();
-                    if (stack.Count == 0)
-                    {
-                        done = true;
-                    }
-                    continue;
-                }
-                object y = top.Current;
-                if (y is IEnumerator nested)
-                {
-                    stack.Push(nested);
-                    continue;
-                }
-                waitingFor = y;
-                if (y is WaitForSeconds w)
-                {
-                    resumeTime = Time.timeAsDouble + w.seconds;
-                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                done = true;
                 return;
+            }
+            waitingFor = routine.Current;
+            if (waitingFor is WaitForSeconds w)
+            {
+                resumeTime = Time.timeAsDouble + w.seconds;
             }
         }
     }

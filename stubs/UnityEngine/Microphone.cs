@@ -8,13 +8,13 @@ namespace UnityEngine
     /// </summary>
     public static class Microphone
     {
-        internal static readonly Dictionary<string, (AudioClip clip, double start, bool loop)> recordings = new Dictionary<string, (AudioClip, double, bool)>();
+        internal static readonly Dictionary<string, (AudioClip clip, double start)> recordings = new Dictionary<string, (AudioClip, double)>();
 
-        /// <summary>Starts recording into a new clip of lengthSec seconds (null device = the default one).</summary>
+        /// <summary>Starts recording into a new clip of lengthSec seconds (null device = the default one); loop is not played.</summary>
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             AudioClip clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
-            recordings[deviceName ?? ""] = (clip, Time.timeAsDouble, loop);
+            recordings[deviceName ?? ""] = (clip, Time.timeAsDouble);
             return clip;
         }
 
@@ -31,7 +31,7 @@ namespace UnityEngine
                 return 0;
             }
             long pos = (long)((Time.timeAsDouble - r.start) * r.clip.frequency);
-            return (int)(r.loop ? pos % r.clip.samples : System.Math.Min(pos, r.clip.samples));
+            return (int)System.Math.Min(pos, r.clip.samples);
         }
     }
 }

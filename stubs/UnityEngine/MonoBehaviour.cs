@@ -35,7 +35,7 @@ namespace UnityEngine
             Debug.Log(message);
         }
 
-        /// <summary>Calls the script's own parameterless method of that name, if any; a Start returning IEnumerator runs as a coroutine.</summary>
+        /// <summary>Calls the script's own parameterless method of that name, if any.</summary>
         internal void sendMessage(string message)
         {
             MethodInfo m = findMessage(GetType(), message);
@@ -45,11 +45,7 @@ namespace UnityEngine
             }
             try
             {
-                object result = m.Invoke(this, null);
-                if (result is IEnumerator routine)
-                {
-                    StartCoroutine(routine);
-                }
+                m.Invoke(this, null);
             }
             catch (TargetInvocationException e)
             {

@@ -19,7 +19,5 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public override string ToString() => "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")";
     }
 }

@@ -1,5 +1,4 @@
 // Part of the Unity engine stand-in.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +8,7 @@ namespace UnityEngine
     /// scale and rotation. World position and scale follow the parents' position and scale (rotation is
     /// not applied to positions here).
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -135,11 +134,6 @@ namespace UnityEngine
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         /// <summary>Takes the object out of its parent's children (or the scene roots).</summary>

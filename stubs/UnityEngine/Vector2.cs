@@ -24,6 +24,5 @@ namespace UnityEngine
 
         public override bool Equals(object o) => o is Vector2 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y);
-        public override string ToString() => "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")";
     }
 }

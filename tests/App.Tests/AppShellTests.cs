@@ -158,7 +158,7 @@ public class AppShellTests
         AppMenuHistory history = new AppMenuHistory();
         AppMenu saved = new AppMenu(MenuType.MAINMENU_SAVED);
         AppMenu book = new AppMenu(new Goal { bookidx = 7, bookname = "Book" });
-        AppMenu part = new AppMenu(new MenuItem(MenuType.PARTLIST, "603461", "Part 1"));
+        AppMenu part = new AppMenu(new MenuItem { menuType = MenuType.PARTLIST, menuKey = "603461", title = "Part 1" });
         Assert.Same(MenuType.DEFAULT, history.getCurrentMenuType());
         Assert.True(history.go(saved, 5, 1));
         Assert.True(history.go(book, 2, 3));

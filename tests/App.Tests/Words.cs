@@ -16,16 +16,16 @@ static class Words
         };
         for (int i = 1; i <= 2; i++)
         {
-            w.pronunciations.Add(new Pronunciation("pron/" + entry + i + ".mp3"));
-            w.images.Add(new ImageData("img/" + entry + i + ".png"));
+            w.pronunciations.Add(new Pronunciation { url = "pron/" + entry + i + ".mp3" });
+            w.images.Add(new ImageData { url = "img/" + entry + i + ".png" });
             w.sentences.Add(Sentence<Sentence>(entry + " sentence " + i));
             w.collocations.Add(Sentence<Collocation>(entry + " colloc " + i));
             w.situatedLearnings.Add(new SituatedLearning { movieUrl = "mov/" + entry + i + ".mp4" });
         }
         w.eng2eng = new Eng2eng
         {
-            image = new ImageData("img/def.png"), definition = "a round fruit that grows on a tree", synonyms = "pome",
-            sounds = new List<SoundData> { new SoundData("snd/def1.mp3"), new SoundData("snd/def2.mp3") },
+            image = new ImageData { url = "img/def.png" }, definition = "a round fruit that grows on a tree", synonyms = "pome",
+            sounds = new List<SoundData> { new SoundData { url = "snd/def1.mp3" }, new SoundData { url = "snd/def2.mp3" } },
             sentence = Sentence<Sentence>("I ate an ^" + entry + "^ today"),
         };
         w.etymology = new Etymology { ety_summary = new ETY_summary { ETY_summary_meaning = "summary of " + entry } };
@@ -36,7 +36,7 @@ static class Words
                 entry = "part" + i, meaning = "partmeaning" + i,
                 ety_infos = new ETY_infos { narrationUrl = "nar/part" + i + ".mp3" },
                 ety_chineses = new ETY_chineses { ety_chinese = new ETY_chinese { ety_chinese_text = "木" + i, ety_chinese_meaning = "tree" + i } },
-                ety_multi = new ImageData("img/part" + i + ".png", "img"),
+                ety_multi = new ImageData { url = "img/part" + i + ".png", type = "img" },
                 ety_siblings = new List<ETY_sibling>
                 {
                     new ETY_sibling { ETY_sibling_text = "sib" + i + "a", ETY_sibling_meaning = "sibmeaning", soundUrl = "snd/sib.mp3" },
@@ -52,8 +52,11 @@ static class Words
         return new T
         {
             SNT_text = text, SNT_meaning = text + " (translated)",
-            SNT_sounds = new List<SoundData> { new SoundData("snd/" + text.Replace(" ", "_") + "a.mp3"), new SoundData("snd/" + text.Replace(" ", "_") + "b.mp3") },
-            SNT_IMGs = new List<ImageData> { new ImageData("img/s1.png"), new ImageData("img/s2.png") },
+            SNT_sounds = new List<SoundData>
+            {
+                new SoundData { url = "snd/" + text.Replace(" ", "_") + "a.mp3" }, new SoundData { url = "snd/" + text.Replace(" ", "_") + "b.mp3" },
+            },
+            SNT_IMGs = new List<ImageData> { new ImageData { url = "img/s1.png" }, new ImageData { url = "img/s2.png" } },
         };
     }
 
