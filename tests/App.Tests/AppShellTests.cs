@@ -8,9 +8,10 @@ public class AppShellTests
 {
     private static Image intro;
 
-    /// <summary>The host's part: the canvas, the intro image with its title, then ActivityMain.</summary>
+    /// <summary>The host's part, signed out: the canvas, the intro image with its title, then ActivityMain.</summary>
     private static GameMain start()
     {
+        System.Environment.SetEnvironmentVariable("GLOGIN_ACCOUNT", null);
         EngineHost.Reset();
         GameObject canvas = new GameObject("Canvas");
         canvas.AddComponent<Canvas>();
