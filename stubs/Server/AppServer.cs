@@ -14,7 +14,8 @@ namespace Server
     /// Working replacement for the app's server, state in memory seeded from the data file. Each request is
     /// an XML element POSTed to the root, <c>&lt;request cmd=".." .../&gt;</c>, with its fields as
     /// attributes; the reply is <c>&lt;response cmd=".." .../&gt;</c>, or with an error attribute when refused.
-    /// cmd: login (email, name), grouplogin (id, password), purchase (useridx, sku, orderid ...), and for a
+    /// cmd: login (email or a group id, name), grouplogin (id, password), purchase (useridx, sku, orderid ...),
+    /// and for a
     /// signed-in useridx A01 (pending alarms), A02 (alarmidx, btnname, btnvalue), M00 (command: session end).
     /// </summary>
     public class AppServer
@@ -128,10 +129,16 @@ namespace Server
             Account account;
             if (cmd == "login")
             {
-                account = accounts.Find(a => a.email != "" && a.email == request.GetAttribute("email"));
+                string email = request.GetAttribute("email");
+                if (email == "")
+                {
+                    return "no email";
+                }
+                // a group account signs in again by its id (GameMain keeps it as the email)
+                account = accounts.Find(a => a.email == email || a.id == email);
                 if (account == null)
                 {
-                    account = new Account { useridx = nextUseridx(), email = request.GetAttribute("email") };
+                    account = new Account { useridx = nextUseridx(), email = email };
                     accounts.Add(account);
                 }
                 return signIn(account, response);

@@ -129,6 +129,7 @@ public class ServerJobsTests : IDisposable
         Assert.Equal("Signed out", loginText());
         game.groupLoginToServer("family", "0000", "family", "우리집", "icon01");
         until(idle);
+        Assert.Contains("grouplogin refused: wrong id or password", log.ToString());
         Assert.Null(GameMain.resultSaveLogin);
         Assert.Equal("", PlayerPrefs.GetString("logintype", ""));
 
@@ -141,6 +142,14 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(("1234", "family", "family"), (saved.google_name, saved.google_email, saved.originID));
         Assert.Equal(ScreenMain.LoginType.Dorlebex, Screenton<ScreenMain>.Instance.GoogleLogin);
         Assert.Equal("family: 0 days left", loginText());
+
+        // a study period bought by the group: the re-login keeps the account and its days
+        ResultSaveLogin login = GameMain.resultSaveLogin;
+        Scenegleton<BillingManager>.Instance.AddPendingPurchase("period30", "order-g");
+        game.SetBilling();
+        until(() => GameMain.resultSaveLogin != login && idle());
+        Assert.Equal((1, 30), (GameMain.resultSaveLogin.getUseridx(), GameMain.resultSaveLogin.getLeftDay()));
+        Assert.Equal("family: 30 days left", loginText());
     }
 
     [Fact]
