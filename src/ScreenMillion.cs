@@ -10,8 +10,12 @@ public class ScreenMillion : Screen
         State
     }
 
+    /// <summary>The view it was switched to; none until then.</summary>
+    public State? state;
+
     public void ChangeState(State state)
     {
+        this.state = state;
         Debug.Log("ScreenMillion state: " + state);
     }
 }

@@ -14,8 +14,8 @@ namespace Server
     /// Working replacement for the app's server, state in memory seeded from the data file. Each request is
     /// an XML element POSTed to the root, <c>&lt;request cmd=".." .../&gt;</c>, with its fields as
     /// attributes; the reply is <c>&lt;response cmd=".." .../&gt;</c>, or with an error attribute when refused.
-    /// cmd: login (email or a group id, name), grouplogin (id, password), purchase (useridx, sku, orderid ...),
-    /// and for a
+    /// cmd: login (email or a group id, name), grouplogin (id, password), purchase (useridx, result, sku,
+    /// orderid ...: days for a "succ" record, once per orderid), and for a
     /// signed-in useridx A01 (pending alarms), A02 (alarmidx, btnname, btnvalue), M00 (command: session end).
     /// </summary>
     public class AppServer
@@ -31,6 +31,7 @@ namespace Server
         private readonly List<Account> accounts = new List<Account>();
         private readonly Dictionary<string, int> productDays = new Dictionary<string, int>();
         private readonly HashSet<int> sessions = new HashSet<int>();
+        private readonly HashSet<string> orders = new HashSet<string>();
         private HttpListener listener;
 
         /// <summary>Alarm answers received, "useridx alarmidx btnname btnvalue".</summary>
@@ -165,7 +166,9 @@ namespace Server
                 case "purchase":
                     int days;
                     productDays.TryGetValue(request.GetAttribute("sku"), out days);
-                    if (days > 0)
+                    // only a bought product's record ("succ", as GameMain sends it), once per order
+                    if (days > 0 && request.GetAttribute("result") == "succ" &&
+                        orders.Add(request.GetAttribute("orderid")))
                     {
                         DateTime from = account.paidUntil > DateTime.Now ? account.paidUntil : DateTime.Now;
                         account.paidUntil = from.AddDays(days);

@@ -186,11 +186,24 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(0, billing.PurchasedCount);
         Assert.Equal("reader@example.com: 30 days left", loginText());
 
+        // a failed record and a second record of the same order add no days
+        string reply = null;
+        AppCommGoogle.getResultGooglePurchase(GameMain.resultSaveLogin.getUseridx(), "book7", "fail", "period30",
+            "period30", "order-2", GLogin.googleEmail, GLogin.googleName, AppConfig.getDevice(), r => reply = (string)r);
+        until(() => reply != null);
+        Assert.Contains("leftday=\"30\"", reply);
         ResultSaveLogin login = GameMain.resultSaveLogin;
+        billing.AddPendingPurchase("period30", "order-1");
+        game.SetBilling();
+        until(() => GameMain.resultSaveLogin != login && idle());
+        Assert.Equal("reader@example.com: 30 days left", loginText());
+
+        login = GameMain.resultSaveLogin;
+        Assert.Null(Screenton<ScreenMillion>.Instance.state);
         billing.AddPendingPurchase("MC100", null);
         game.SetBilling();
         until(() => billing.PurchasedCount == 0 && idle());
-        Assert.Contains("ScreenMillion state: State", log.ToString());
+        Assert.Equal(ScreenMillion.State.State, Screenton<ScreenMillion>.Instance.state);
         Assert.Same(login, GameMain.resultSaveLogin);
         game.gloginRefresh(true, "reader@example.com", "Reader", "");
         until(() => GameMain.resultSaveLogin != login);
