@@ -129,6 +129,7 @@ public class ServerJobsTests : IDisposable
         Assert.Equal("Signed out", loginText());
         game.groupLoginToServer("family", "0000", "family", "우리집", "icon01");
         until(idle);
+        Assert.Contains("grouplogin refused: wrong id or password", log.ToString());
         Assert.Null(GameMain.resultSaveLogin);
         Assert.Equal("", PlayerPrefs.GetString("logintype", ""));
 
@@ -141,6 +142,14 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(("1234", "family", "family"), (saved.google_name, saved.google_email, saved.originID));
         Assert.Equal(ScreenMain.LoginType.Dorlebex, Screenton<ScreenMain>.Instance.GoogleLogin);
         Assert.Equal("family: 0 days left", loginText());
+
+        // a study period bought by the group: the re-login keeps the account and its days
+        ResultSaveLogin login = GameMain.resultSaveLogin;
+        Scenegleton<BillingManager>.Instance.AddPendingPurchase("period30", "order-g");
+        game.SetBilling();
+        until(() => GameMain.resultSaveLogin != login && idle());
+        Assert.Equal((1, 30), (GameMain.resultSaveLogin.getUseridx(), GameMain.resultSaveLogin.getLeftDay()));
+        Assert.Equal("family: 30 days left", loginText());
     }
 
     [Fact]
@@ -177,11 +186,24 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(0, billing.PurchasedCount);
         Assert.Equal("reader@example.com: 30 days left", loginText());
 
+        // a failed record and a second record of the same order add no days
+        string reply = null;
+        AppCommGoogle.getResultGooglePurchase(GameMain.resultSaveLogin.getUseridx(), "book7", "fail", "period30",
+            "period30", "order-2", GLogin.googleEmail, GLogin.googleName, AppConfig.getDevice(), r => reply = (string)r);
+        until(() => reply != null);
+        Assert.Contains("leftday=\"30\"", reply);
         ResultSaveLogin login = GameMain.resultSaveLogin;
+        billing.AddPendingPurchase("period30", "order-1");
+        game.SetBilling();
+        until(() => GameMain.resultSaveLogin != login && idle());
+        Assert.Equal("reader@example.com: 30 days left", loginText());
+
+        login = GameMain.resultSaveLogin;
+        Assert.Null(Screenton<ScreenMillion>.Instance.state);
         billing.AddPendingPurchase("MC100", null);
         game.SetBilling();
         until(() => billing.PurchasedCount == 0 && idle());
-        Assert.Contains("ScreenMillion state: State", log.ToString());
+        Assert.Equal(ScreenMillion.State.State, Screenton<ScreenMillion>.Instance.state);
         Assert.Same(login, GameMain.resultSaveLogin);
         game.gloginRefresh(true, "reader@example.com", "Reader", "");
         until(() => GameMain.resultSaveLogin != login);
