@@ -138,8 +138,7 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(1, GameMain.resultSaveLogin.getUseridx());
         Assert.Equal(("family", "우리집", "icon01", "family"), (GLogin.googleEmail, GLogin.googleName, GLogin.icon, GLogin.googleEmailFirst));
         Assert.Equal("dorlebex", PlayerPrefs.GetString("logintype", ""));
-        GLogin.UserInfo saved = JsonUtility.FromJson<GLogin.UserInfo>(PlayerPrefs.GetString("LogInfoPref", ""));
-        Assert.Equal(("1234", "family", "family"), (saved.google_name, saved.google_email, saved.originID));
+        Assert.Equal("{\"google_name\":\"1234\",\"google_email\":\"family\",\"originID\":\"family\"}", PlayerPrefs.GetString("LogInfoPref", ""));
         Assert.Equal(ScreenMain.LoginType.Dorlebex, Screenton<ScreenMain>.Instance.GoogleLogin);
         Assert.Equal("family: 0 days left", loginText());
 
