@@ -28,4 +28,12 @@ public class Extension
     {
         return i < param.Count ? param[i] : null;
     }
+
+    /// <summary>
+    /// As written in the script: the kind, then its values in brackets, as an effect is written.
+    /// </summary>
+    public override string ToString()
+    {
+        return param.Count == 1 ? param[0] : param[0] + "(" + string.Join(",", param.GetRange(1, param.Count - 1)) + ")";
+    }
 }

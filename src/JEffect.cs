@@ -89,13 +89,14 @@ public abstract class JEffect : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets every graphic of the object to factor times the alpha it had on the first call.
+    /// Sets every graphic of the object to factor times the alpha it had on the first call. Hidden
+    /// ones count too: a delayed object is still hidden when its effect starts.
     /// </summary>
     protected void setAlpha(float factor)
     {
         if (graphics == null)
         {
-            graphics = GetComponentsInChildren<Graphic>();
+            graphics = GetComponentsInChildren<Graphic>(true);
             colors = new Color[graphics.Length];
             for (int i = 0; i < graphics.Length; i++)
             {

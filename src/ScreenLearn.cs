@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The lesson screen: LearnObjects is the parent of every tag object of the page, TransObjects the
-/// objects of a translation overlay.
+/// The lesson screen: LearnObjects is the parent of every tag object of the page (its origin is the
+/// screen's top-left corner), TransObjects the objects of a translation overlay.
 /// </summary>
 public class ScreenLearn : Screen
 {
@@ -15,5 +15,7 @@ public class ScreenLearn : Screen
     {
         LearnObjects = new GameObject("LearnObjects").transform;
         LearnObjects.SetParent(transform, false);
+        // the origin of the page frame (Util): the screen's top-left corner
+        LearnObjects.localPosition = new Vector3(-AppConfig.getScreenWidth() / 2f, AppConfig.getScreenHeight() / 2f);
     }
 }

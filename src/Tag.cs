@@ -55,6 +55,15 @@ public abstract class Tag
         return id;
     }
 
+    /// <summary>
+    /// The id other tags bind to, and the page finds or removes the tag by.
+    /// </summary>
+    public Tag withID(string id)
+    {
+        this.id = id;
+        return this;
+    }
+
     public Layer getLayer()
     {
         return layer;

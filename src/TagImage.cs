@@ -66,6 +66,8 @@ public class TagImage : Tag
         writer.attribute("clickableerror", clickableError);
         writer.attribute("selected", selected);
         writer.attribute("group", groups);
+        writer.attribute("bindid", bindID);
+        writer.attribute("extension", extension);
     }
 
     /// <summary>
@@ -173,16 +175,17 @@ public class TagImage : Tag
     }
 
     /// <summary>
-    /// The label sits at the image's position, 500 (the centre) when none was set.
+    /// The label's own offset inside the image; none is ever set, so 0: the label sits on the
+    /// image's centre.
     /// </summary>
     public float getLabel_X()
     {
-        return position == null ? 500 : position.getX();
+        return 0;
     }
 
     public float getLabel_Y()
     {
-        return position == null ? 500 : position.getY();
+        return 0;
     }
 
     public Halign getLabelAlign_halign()
@@ -371,6 +374,15 @@ public class TagImage : Tag
         return bindID;
     }
 
+    /// <summary>
+    /// Binds this image to the tag with that id: it moves along with it.
+    /// </summary>
+    public TagImage withBindID(string bindID)
+    {
+        this.bindID = bindID;
+        return this;
+    }
+
     public string getInputMode()
     {
         return inputMode;
@@ -384,6 +396,15 @@ public class TagImage : Tag
     public Extension getExtension()
     {
         return extension;
+    }
+
+    /// <summary>
+    /// A recorder role (listen, start, play, ...), which the page wires into its AudioRecorder.
+    /// </summary>
+    public TagImage withExtension(Extension extension)
+    {
+        this.extension = extension;
+        return this;
     }
 
     public Msgbox getMsgbox()

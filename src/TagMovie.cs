@@ -28,4 +28,14 @@ public class TagMovie : Tag
         mediaNextPage = pageid;
         return this;
     }
+
+    public string getUrl()
+    {
+        return url;
+    }
+
+    public string getMediaNextPage()
+    {
+        return mediaNextPage;
+    }
 }

@@ -6,8 +6,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The view of one tag on the learn screen: a GameObject under ScreenLearn.LearnObjects with a Label.
-/// Converts the 1000-unit virtual grid (y downwards) to the 1280x720 canvas centred at 0,0, builds the
-/// objects of each tag type, and keeps the bind list of children that move along with it.
+/// Converts the 1000-unit virtual grid to the 1280x720 page frame (a plain scale: origin at the
+/// top-left corner, y going down, as Util places it), builds the objects of each tag type, and keeps
+/// the bind list of children that move along with it.
 /// </summary>
 public abstract class TagObject : MonoBehaviour
 {
@@ -18,6 +19,9 @@ public abstract class TagObject : MonoBehaviour
     // 0 = own page object, 1 = merged from an auto-pile page, 2 = carried over from the previous page
     private int type;
 
+    // carried over, and the page it came from has not released it yet
+    private bool leftOnOldPage;
+
     private readonly List<TagObject> bindList = new List<TagObject>();
 
     // a floating object rises this far into place, in this many seconds
@@ -27,10 +31,17 @@ public abstract class TagObject : MonoBehaviour
     public abstract Tag getTag();
 
     /// <summary>
-    /// Frees the view: the GameObject with its components and effects.
+    /// Frees the view: the GameObject with its components and effects. A carried-over object stays
+    /// in the list of the page it came from: that page's release leaves it to the page that took it
+    /// over, whose release frees it.
     /// </summary>
     public virtual void release()
     {
+        if (leftOnOldPage)
+        {
+            leftOnOldPage = false;
+            return;
+        }
         Destroy(gameObject);
     }
 
@@ -89,7 +100,7 @@ public abstract class TagObject : MonoBehaviour
         {
             float x = Util.GetX(transform);
             float y = Util.GetY(transform);
-            Util.SetY(transform, y - FLOATING_RISE);
+            Util.SetY(transform, y + FLOATING_RISE);
             Singleton<EffectManager>.Instance.AddEffect<PagingEffect>(gameObject).Init("floating", x, y, FLOATING_SECONDS);
         }
     }
@@ -174,14 +185,17 @@ public abstract class TagObject : MonoBehaviour
         Util.SetLocalPosition(transform, getRealx(x), getRealy(y));
     }
 
+    /// <summary>
+    /// A plain scale (the first-commit code converts sizes with it too): x across, y down.
+    /// </summary>
     public static float getRealx(float x)
     {
-        return x * AppConfig.getScreenWidth() / 1000f - AppConfig.getScreenWidth() / 2f;
+        return x * AppConfig.getScreenWidth() / 1000f;
     }
 
     public static float getRealy(float y)
     {
-        return AppConfig.getScreenHeight() / 2f - y * AppConfig.getScreenHeight() / 1000f;
+        return y * AppConfig.getScreenHeight() / 1000f;
     }
 
     public static float getRealFontSize(float size)
@@ -219,6 +233,10 @@ public abstract class TagObject : MonoBehaviour
         {
             return MakeTagObject<TagAutoNextPageObject>().Init(tag as TagAutoNextPage);
         }
+        if (tag is TagMovie)
+        {
+            return MakeTagObject<TagMovieObject>().Init(tag as TagMovie);
+        }
         if (tag is TagSetVar)
         {
             // A page's set-var has no view: it sets its variable as the page loads.
@@ -230,11 +248,13 @@ public abstract class TagObject : MonoBehaviour
     /// <summary>
     /// Builds T's object under ScreenLearn.LearnObjects, as its prefab would be: a Label text (with a
     /// ContentSizeFitter) and fonts; an image object also gets White (border), Image (with a Shadow and a
-    /// hidden good_job child) and Toggled (under its own parent). Init is left to the caller.
+    /// hidden good_job child) and Toggled (under its own parent). It stands at the centre until Init
+    /// places it. Init is left to the caller.
     /// </summary>
     public static T MakeTagObject<T>() where T : TagObject
     {
         T obj = Util.MakeComponent<T>(typeof(T).Name, Screenton<ScreenLearn>.Instance.LearnObjects);
+        obj.setVirtualLocation(500, 500);
         TagImageObject tio = obj as TagImageObject;
         if (tio != null)
         {
@@ -271,9 +291,13 @@ public abstract class TagObject : MonoBehaviour
         return obj;
     }
 
+    /// <summary>
+    /// Type 2: another page took this object over (see release).
+    /// </summary>
     public void setType(int type)
     {
         this.type = type;
+        leftOnOldPage = type == 2;
     }
 
     /// <summary>
@@ -296,12 +320,12 @@ public abstract class TagObject : MonoBehaviour
 
     public bool isOutsideRight()
     {
-        return Util.GetX(transform) > AppConfig.getScreenWidth() / 2f;
+        return Util.GetX(transform) > AppConfig.getScreenWidth();
     }
 
     public bool isOutsideLeft()
     {
-        return Util.GetX(transform) < -AppConfig.getScreenWidth() / 2f;
+        return Util.GetX(transform) < 0;
     }
 
     /// <summary>

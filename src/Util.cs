@@ -2,12 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Local position, scale and angle of a Transform (the other axes are kept), and child UI objects.
+/// Positions are in the page frame: from the top-left corner, y going down; the engine's local
+/// position has y going up, so y is negated on the way in and out.
 /// </summary>
 public static class Util
 {
     public static void SetLocalPosition(Transform t, float x, float y)
     {
-        t.localPosition = new Vector3(x, y, t.localPosition.z);
+        t.localPosition = new Vector3(x, -y, t.localPosition.z);
     }
 
     public static float GetX(Transform t)
@@ -17,7 +19,7 @@ public static class Util
 
     public static float GetY(Transform t)
     {
-        return t.localPosition.y;
+        return -t.localPosition.y;
     }
 
     public static void SetX(Transform t, float x)
@@ -30,7 +32,7 @@ public static class Util
     public static void SetY(Transform t, float y)
     {
         Vector3 p = t.localPosition;
-        p.y = y;
+        p.y = -y;
         t.localPosition = p;
     }
 

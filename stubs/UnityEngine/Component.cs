@@ -34,5 +34,10 @@ namespace UnityEngine
         {
             return gameObject.GetComponentsInChildren<T>();
         }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return gameObject.GetComponentsInChildren<T>(includeInactive);
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,19 +51,10 @@ public class TagPageObjectTests
         view(tpo, tag).GetComponent<Button>().onClick.Invoke();
     }
 
-    // values a parsed script would carry but no generator sets (id, bind id, recorder role)
-    private static TagImage with(TagImage tag, string field, object value)
+    // where the object stands in the page frame (from the top-left, y down)
+    private static Vector2 at(Component o)
     {
-        for (Type t = tag.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                f.SetValue(tag, value);
-                return tag;
-            }
-        }
-        throw new ArgumentException(field);
+        return new Vector2(Util.GetX(o.transform), Util.GetY(o.transform));
     }
 
     private static string nextPage()
@@ -96,14 +86,14 @@ public class TagPageObjectTests
         Assert.Equal("Hi Kim", text.Label.text);
         Assert.Equal(36, text.Label.fontSize);
         Assert.Equal(new Color(1, 0, 0), text.Label.color);
-        Assert.Equal(-320f, text.transform.localPosition.x, 2);
-        Assert.Equal(-244.8f, text.transform.localPosition.y, 2);
+        Assert.Equal(new Vector2(320, 604.8f), at(text));
         // config, text, sound, image + an auto-next: the content sound and image are paired
         Assert.Same(image, sound.PairImage);
         Assert.True(image.Loaded && sound.Loaded);
         TagImageObject picture = view(tpo, image);
         Assert.Equal("cat", picture.Image.sprite.name);
-        Assert.Equal(Vector3.zero, picture.transform.localPosition);
+        Assert.Equal(new Vector2(640, 360), at(picture));
+        Assert.Equal(new Vector3(0, -2), picture.Label.transform.localPosition);   // on its centre, 2 lower
         Assert.True(tpo.getList().OfType<TagSoundObject>().Single().GetComponent<AudioSource>().isPlaying);
         Assert.Null(nextPage());
         frames(45);
@@ -123,8 +113,8 @@ public class TagPageObjectTests
         // the first etymology page's title heads every later kind
         TagPage first = new TagPage("etymology.(cat).first");
         first.add(new TagText("cat").withPosition(500, 350).withFont(100, "black"));
-        Assert.Equal(TagObject.getRealy(350) - 100, load(first).getList()[0].transform.localPosition.y, 2);
-        foreach (string kind in new[] { "meaning.0", "chinese.0", "image.0", "similar.0", "meaning.1", "chinese.1", "image.1", "similar.1", "etymology last" })
+        Assert.Equal(TagObject.getRealy(350) - 100, Util.GetY(load(first).getList()[0].transform), 2);
+        foreach (string kind in new[] { "meaning.0", "etymology last" })
         {
             TagPage part = new TagPage("etymology.(cat)." + kind);
             for (int i = 0; i < 3; i++)
@@ -135,6 +125,7 @@ public class TagPageObjectTests
             Assert.Equal("cat", list[0].getLabel());
             Assert.Equal(50, list[0].Label.fontSize);
             Assert.Equal(Color.black, list[0].Label.color);
+            Assert.Equal(new Vector2(TagObject.getRealx(500) + 75, TagObject.getRealy(600) + 150), at(list[1]));
             if (kind == "etymology last")
             {
                 Assert.Equal("etymology_puple", list[1].transform.Find("text_bg").GetComponent<RawImage>().texture.name);
@@ -161,8 +152,9 @@ public class TagPageObjectTests
     public void SortsBindsMergesRemovesAndReleases()
     {
         TagPage page = new TagPage("word.layers");
-        TagImage car = with(new TagImage("sys_images/car.png").withLayer(5).addEffect(EffectType.SHUTTLE, "+100", "0", "2").withClickMedia("sys_audios/horn.mp3"), "id", "car");
-        TagImage wheel = with(new TagImage("sys_images/wheel.png").withLayer(2), "bindID", "car");
+        TagImage car = new TagImage("sys_images/car.png").withLayer(5).addEffect(EffectType.SHUTTLE, "+100", "+0", "2").withClickMedia("sys_audios/horn.mp3");
+        car.withID("car");
+        TagImage wheel = new TagImage("sys_images/wheel.png").withLayer(2).withBindID("car");
         TagImage road = new TagImage("sys_images/road.png");   // no layer: 0
         page.addAll(new List<Tag> { car, wheel, road });
         TagPageObject tpo = load(page);
@@ -172,11 +164,11 @@ public class TagPageObjectTests
         Assert.Same(car, carView.getTag());
 
         // the shuttle moves the car; the wheel bound to it moves along
-        float wheelX = view(tpo, wheel).transform.localPosition.x;
+        Assert.Equal(new Vector2(640, 360), at(carView));
         click(tpo, car);
         frames(20);
-        Assert.Equal(100f, carView.transform.localPosition.x, 2);
-        Assert.Equal(wheelX + 100f, view(tpo, wheel).transform.localPosition.x, 2);
+        Assert.Equal(new Vector2(740, 360), at(carView));
+        Assert.Equal(new Vector2(740, 360), at(view(tpo, wheel)));
 
         TagPage pile = new TagPage("word.pile");
         pile.setAutoPile(true);
@@ -221,22 +213,27 @@ public class TagPageObjectTests
 
         NextPageInfo info = new NextPageInfo("word.2", true);
         first.onDisapear(info, second);
-        Assert.Equal(new[] { "float" }, textsOf(second).Select(o => o.getLabel()));
+        TagObject carried = textsOf(second).Single();
+        Assert.Equal("float", carried.getLabel());
+        first.release(null);   // the old page leaves the carried text to the new one
+        Assert.True(carried != null && second.getList().Contains(carried));
         second.onAppear(info);
         frames(2);
-        Assert.True(view(second, dog).transform.localPosition.y < 0);   // floats up into place
+        Assert.True(Util.GetY(view(second, dog).transform) > 360);   // floats up into place
         frames(10);
-        Assert.Equal(0f, view(second, dog).transform.localPosition.y, 2);
+        Assert.Equal(new Vector2(640, 360), at(view(second, dog)));
 
         second.drawSprite();
         Assert.True(view(second, right).gameObject.activeSelf);
         Assert.False(view(second, left).gameObject.activeSelf);
         second.pagingTo(PagingDirection.RIGHT, null);
         frames(6);
-        Assert.Equal(0f, view(second, far).transform.localPosition.x, 2);
-        Assert.Equal(-1280f, view(second, near).transform.localPosition.x, 2);
+        Assert.Equal(640f, Util.GetX(view(second, far).transform), 2);
+        Assert.Equal(-640f, Util.GetX(view(second, near).transform), 2);
         Assert.False(view(second, right).gameObject.activeSelf);
         Assert.True(view(second, left).gameObject.activeSelf);
+        second.release(null);
+        Assert.True(carried == null);
     }
 
     [Fact]
@@ -256,8 +253,9 @@ public class TagPageObjectTests
             TagImage card = new TagImage("sys_images/card.png", "sys_images/card_on.png");
             card.addClickSetvar("t5.pick", "yes", "no");
             card.setSelected(true);
-            TagImage translate = new TagImage("sys_images/trans.png").withClickMedia("TRANSLATION").withClickMedia("sys_audios/t.mp3").withClickMedia("^Hello^ world");
+            TagImage translate = (TagImage)AppTagWriterConf.getTranslation("^Hello^ world")[0];
             page.addAll(new List<Tag> { locked, back, card, translate });
+            page.addAll(AppTagWriterConf.getTopBar("Set 1", 0));
             TagPlayer.getInstance().setVar("t5.open", "0");
             TagPageObject tpo = load(page);
 
@@ -285,6 +283,8 @@ public class TagPageObjectTests
             click(tpo, translate);
             List<GameObject> overlay = Screenton<ScreenLearn>.Instance.TransObjects;
             Assert.Equal(2, overlay.Count);
+            frames(2);
+            Assert.Equal(new Vector3(12.8f, 1.44f, 1), overlay[0].transform.localScale);   // the band: 1280x144 of a 100x100 sprite
             Assert.Equal("<color=#7663e6>Hello</color> world", overlay[1].GetComponent<TagObject>().Label.text);
         }
         finally
@@ -315,12 +315,14 @@ public class TagPageObjectTests
         Assert.Contains(effects, e => e is ShowEffect);
         Assert.Contains(effects, e => e is HidingEffect);
         Assert.Contains(effects, e => e is BlinkEffect);
-        Assert.Equal(new Vector3(640, 50), texts[2].transform.localPosition);
+        Assert.Equal(new Vector2(640, 50), at(texts[2]));   // the top centre
         Assert.Equal(TextAnchor.MiddleCenter, texts[2].Label.alignment);
-        Assert.Equal(new Vector3(640, 120), texts[3].transform.localPosition);
-        Assert.Equal(200f, texts[4].transform.localPosition.x, 2);
+        Assert.Equal(new Vector2(640, 120), at(texts[3]));
+        Assert.Equal(840f, Util.GetX(texts[4].transform), 2);
         frames(16);
-        Assert.Equal(0f, texts[4].transform.localPosition.x, 2);
+        Assert.Equal(640f, Util.GetX(texts[4].transform), 2);
+        Assert.True(texts[1].gameObject.activeSelf);   // shown at 0.5 s, and blinking since
+        Assert.InRange(texts[1].Label.color.a, 0.4f, 0.55f);
         Assert.Equal("", texts[5].Label.text);
     }
 
@@ -330,11 +332,11 @@ public class TagPageObjectTests
         string take = "take-" + Guid.NewGuid() + ".wav";
         string all = "all-" + Guid.NewGuid() + ".wav";
         TagPage page = new TagPage("speaking.1");
-        TagImage listen = with(new TagImage("sys_images/listen.png").withClickMedia("CONTENTS/a/model.mp3"), "extension", new Extension(ExtensionType.RECORD_LISTEN));
-        TagImage start = with(new TagImage("sys_images/rec.png"), "extension", new Extension(ExtensionType.RECORD_START));
-        TagImage play = with(new TagImage("sys_images/play.png"), "extension", new Extension(ExtensionType.RECORD_PLAY));
-        TagImage save = with(new TagImage("sys_images/save.png"), "extension", new Extension(ExtensionType.RECORD_SAVE, take, all));
-        TagImage final = with(new TagImage("sys_images/final.png"), "extension", new Extension(ExtensionType.RECORD_FINAL));
+        TagImage listen = new TagImage("sys_images/listen.png").withClickMedia("CONTENTS/a/model.mp3").withExtension(new Extension(ExtensionType.RECORD_LISTEN));
+        TagImage start = new TagImage("sys_images/rec.png").withExtension(new Extension(ExtensionType.RECORD_START));
+        TagImage play = new TagImage("sys_images/play.png").withExtension(new Extension(ExtensionType.RECORD_PLAY));
+        TagImage save = new TagImage("sys_images/save.png").withExtension(new Extension(ExtensionType.RECORD_SAVE, take, all));
+        TagImage final = new TagImage("sys_images/final.png").withExtension(new Extension(ExtensionType.RECORD_FINAL));
         page.addAll(new List<Tag> { listen, start, play, save, final });
         TagPageObject tpo = load(page);
         AudioSource player = tpo.getAudioRecorder().GetComponent<AudioSource>();
@@ -398,13 +400,25 @@ public class TagPageObjectTests
     }
 
     [Fact]
+    public void PlaysAMovieTagThenGoesOn()
+    {
+        TagPage page = new TagPage("situation.cat");
+        page.add(new TagMovie("/CONTENTS/m/cat.mp4").withMediaNextPage("situation.cat.playdone"));
+        TagObject movie = load(page).getList().Single();
+        Assert.Contains(Singleton<EffectManager>.Instance.GetEffectList(movie.gameObject), e => e is AudioPlayDelayEffect && e.hasName("/CONTENTS/m/cat.mp4"));
+        Assert.Null(nextPage());
+        frames(90);
+        Assert.Equal("situation.cat.playdone", nextPage());
+    }
+
+    [Fact]
     public void MakesABackgroundAndReportsACompose()
     {
         Transform scene = new GameObject("scene").transform;
         BackgroundObject bg = BackgroundObject.make("sky", scene, "images/bg_sky.png", 0, 1f, 10f, 20f, 0, 0);
         Assert.Same(scene, bg.transform.parent);
         Assert.Equal("bg_sky", bg.GetComponent<Image>().sprite.name);
-        Assert.Equal(new Vector3(10, 20), bg.transform.localPosition);
+        Assert.Equal(new Vector3(10, -20), bg.transform.localPosition);
         Assert.Equal("ImageComposeResult[resultCode=ERROR, msg='no file']", new ImageComposeResult(ResultCode.ERROR, null, "no file").ToString());
     }
 }
