@@ -359,9 +359,6 @@ public class TagImageObject : TagObject, JEffectListener
             switch (sprite.name)
             {
                 case "top_bar":
-                    // Hidden, yet it keeps its sprite like every other image: a translation click
-                    // reads the sprite names of all image views.
-                    Image.sprite = sprite;
                     Image.gameObject.SetActive(false);
                     break;
 

@@ -247,8 +247,8 @@ public abstract class TagObject : MonoBehaviour
 
     /// <summary>
     /// Builds T's object under ScreenLearn.LearnObjects, as its prefab would be: a Label text (with a
-    /// ContentSizeFitter) and fonts; an image object also gets White (border), Image (with a Shadow and a
-    /// hidden good_job child) and Toggled (under its own parent). It stands at the centre until Init
+    /// ContentSizeFitter) and fonts; an image object also gets White (border), Image (with a sprite, a Shadow
+    /// and a hidden good_job child) and Toggled (under its own parent). It stands at the centre until Init
     /// places it. Init is left to the caller.
     /// </summary>
     public static T MakeTagObject<T>() where T : TagObject
@@ -261,6 +261,9 @@ public abstract class TagObject : MonoBehaviour
             tio.White = Util.MakeComponent<Image>("White", obj.transform);
             tio.White.gameObject.SetActive(false);
             tio.Image = Util.MakeComponent<Image>("Image", obj.transform);
+            // the prefab's own sprite, kept where a page's image hides it (top_bar) and cleared where
+            // it draws none (the etymology boxes)
+            tio.Image.sprite = Scenegleton<ResManager>.Instance.systemWhite;
             tio.Image.gameObject.AddComponent<Shadow>();
             Util.MakeComponent<Image>("good_job", tio.Image.transform).gameObject.SetActive(false);
             // the toggled look covers the quiz item box (423x89), the only box its size is taken for
