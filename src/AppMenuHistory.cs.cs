@@ -218,7 +218,8 @@ public class AppMenuHistory
         {
             if (history.Count >= 1)
             {
-                return history.ToArray()[history.Count - 1];
+                // Index 0 is the top of the stack, the menu pushed last.
+                return history.ToArray()[0];
             }
             return null;
         }

@@ -468,7 +468,7 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 					PlayerPrefs.SetString("logintype", ScreenMain.LoginType.Dorlebex.ToString().ToLower());
 
 					var userInfo = new GLogin.UserInfo();
-					userInfo.google_name = password;
+					userInfo.google_name = nick;
 					userInfo.google_email = id;
 					userInfo.originID = originID;
 
@@ -688,7 +688,9 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 									});
 								});
 							}
+							else DoneAlarm(alarm.idx, buttons[0].Key, "");
 						}
+						else DoneAlarm(alarm.idx, buttons[0].Key, "");
 					},
 					() =>
 					{

@@ -138,7 +138,8 @@ public class ServerJobsTests : IDisposable
         Assert.Equal(1, GameMain.resultSaveLogin.getUseridx());
         Assert.Equal(("family", "우리집", "icon01", "family"), (GLogin.googleEmail, GLogin.googleName, GLogin.icon, GLogin.googleEmailFirst));
         Assert.Equal("dorlebex", PlayerPrefs.GetString("logintype", ""));
-        Assert.Equal("{\"google_name\":\"1234\",\"google_email\":\"family\",\"originID\":\"family\"}", PlayerPrefs.GetString("LogInfoPref", ""));
+        // the saved login holds the id and nick the app signs in again with, not the password
+        Assert.Equal("{\"google_name\":\"우리집\",\"google_email\":\"family\",\"originID\":\"family\"}", PlayerPrefs.GetString("LogInfoPref", ""));
         Assert.Equal(ScreenMain.LoginType.Dorlebex, Screenton<ScreenMain>.Instance.GoogleLogin);
         Assert.Equal("family: 0 days left", loginText());
 
