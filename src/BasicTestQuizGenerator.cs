@@ -114,6 +114,11 @@ public class BasicTestQuizGenerator : DataGenerator
                 }
             }
         }
+        // With no wrong answer the answer alone takes the first slot.
+        if (setanswer == false)
+        {
+            answerXY = getQuizItem(xyindex++, isKorean ? word.getShortmeaning() : entry);
+        }
     }
 
     public override String toGenInternal()
@@ -195,9 +200,8 @@ public class BasicTestQuizGenerator : DataGenerator
         quiz_item0.setPosition(new Position(answerXY.getX(), answerXY.getY()));
         quiz_item0.setClickPage(new NextPage(getPageidCorrect()));
         mainPage.add(quiz_item0);
-        // Loops over all three wrong slots, so fewer than three wrong answers leaves null items
-        // here.
-        for (int i = 0; i < wrongXY.Length; i++)
+        // Loops over the filled wrong slots; with fewer than three wrong answers the rest stay null.
+        for (int i = 0; i < wrongXY.Length && wrongXY[i] != null; i++)
         {
             TagImage tag_image = new TagImage("sys_images/quiz_item.png");
             tag_image.addImagePath("sys_images/quiz_incorrect.png");
@@ -257,7 +261,7 @@ public class BasicTestQuizGenerator : DataGenerator
     private List<TagPage> getIncorrectGenList()
     {
         List<TagPage> incorrectPageList = new List<TagPage>();
-        for (int i = 0; i < wrongXY.Length; i++)
+        for (int i = 0; i < wrongXY.Length && wrongXY[i] != null; i++)
         {
             TagPage mainPage = new TagPage(getPageidIncorrect(i));
             string incorrect_page = getPageidIncorrect2(i);

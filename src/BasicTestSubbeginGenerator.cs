@@ -24,7 +24,11 @@ public class BasicTestSubbeginGenerator : DataGenerator {
 
     public override String toGenInternal() {
         TagPage mainPage = new TagPage("basic_round_" + roundnum);
-        mainPage.setAutoPassPage("$PAGEID_NEXT_SYMBOL$", new Condition("incorrect_cnt", ConditionSign.EQUALS, "0"));
+        // A later intro is passed over when nothing was wrong; the first one always shows, as it
+        // resets the counters.
+        if (first != IsFirst.YES) {
+            mainPage.setAutoPassPage("$PAGEID_NEXT_SYMBOL$", new Condition("incorrect_cnt", ConditionSign.EQUALS, "0"));
+        }
         // Short mode plays a tick instead of the round voice; the sound ending moves to the next
         // page.
         mainPage.add(new TagSound(options.isShort() ? "sys_audios/effect_tick2.mp3" : audioname).withStopNextPage("$PAGEID_NEXT_SYMBOL$"));

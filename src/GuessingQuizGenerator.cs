@@ -78,8 +78,8 @@ public class GuessingQuizGenerator : DataGenerator
 
         int i_xy = 0;
 
-        // If the word has no wrong meanings, answerXY stays null and wrongXY[0] stays null. Later
-        // page building reads both of them.
+        // If the word has no wrong meanings, wrongXY[0] stays null and the answer alone takes slot
+        // 0 below.
         int wrongCount = Math.Min(word.getWrongCnt(true), WRONG_CNT);
 
         if (wrongCount > 0)
@@ -108,6 +108,11 @@ public class GuessingQuizGenerator : DataGenerator
                 }
             }
 
+        }
+
+        if (!isCorrectAssigned)
+        {
+            answerXY = getQuizItem(i_xy++, word.getShortmeaning());
         }
 
     }
@@ -179,7 +184,7 @@ public class GuessingQuizGenerator : DataGenerator
 
         question.add(tagImage);
 
-        for (int i = 0; i < wrongXY.Length; i++)
+        for (int i = 0; i < wrongXY.Length && wrongXY[i] != null; i++)
         {
 
             tagImage = new TagImage(new string[] { "sys_images/quiz_item.png"});
@@ -249,7 +254,7 @@ public class GuessingQuizGenerator : DataGenerator
 
         // Each wrong choice gets two pages: first its incorrect mark, then after 500 ms the
         // correct answer is revealed, then after 1500 ms the meaning page.
-        for (int i = 0; i < wrongXY.Length; i++)
+        for (int i = 0; i < wrongXY.Length && wrongXY[i] != null; i++)
         {
 
             TagPage incorrect = new TagPage(getPageidIncorrect(i));

@@ -15,7 +15,8 @@ public class PrecheckQuizGenerator : DataGenerator {
 
     private QuizItem answerXY;
     /// <summary>
-    /// Exactly three wrong slots; the question and incorrect pages always loop over all three.
+    /// Up to three wrong slots, filled from the first; the question and incorrect pages loop over
+    /// the filled ones.
     /// </summary>
     private QuizItem[] wrongXY = new QuizItem[WRONG_CNT];
     /// <summary>
@@ -52,29 +53,32 @@ public class PrecheckQuizGenerator : DataGenerator {
     }
 
     /// <summary>
-    /// Interleaves the correct answer among the wrong choices. answerIndex is 0-2, since Range with
+    /// Interleaves the correct answer among the wrong choices. answerIndex is 0-3, since Range with
     /// ints excludes the upper bound. The answer takes the slot before wrong choice i once i
-    /// reaches answerIndex, or before the last wrong choice if the word has fewer. Example:
+    /// reaches answerIndex, or after the last wrong choice if answerIndex is past it. Example:
     /// answerIndex 1 with 3 wrongs gives wrong0, answer, wrong1, wrong2.
     /// </summary>
     public void initQuizItems() {
 
-        var answerIndex = UnityEngine.Random.Range(0, WRONG_CNT);
+        var answerIndex = UnityEngine.Random.Range(0, WRONG_CNT + 1);
 
         var wrongTillNow = false;
         var wrongCnt = word.getWrongCnt(true);
 
-        // With no wrong choices, answerXY stays null and the page builders fail on getLabel().
         if (wrongCnt > 0) {
             for (var i = 0; i < wrongCnt && i < WRONG_CNT; i++) {
                 if (!wrongTillNow) {
-                    if (answerIndex <= i || i == wrongCnt - 1) {
+                    if (answerIndex <= i) {
                         answerXY = getQuizItem(nextPositionIdx++, word.getShortmeaning());
                         wrongTillNow = true;
                     }
                 }
                 wrongXY[i] = getQuizItem(nextPositionIdx++, word.getWrong(i, true));
             }
+        }
+        // Past the last wrong choice (or with none) the answer takes the next slot.
+        if (!wrongTillNow) {
+            answerXY = getQuizItem(nextPositionIdx++, word.getShortmeaning());
         }
     }
 
@@ -133,7 +137,7 @@ public class PrecheckQuizGenerator : DataGenerator {
         answerImg.setClickPage(new NextPage(getPageidCorrect()));
         tagPage.add(answerImg);
 
-        for (var i = 0; i < wrongXY.Length; i++) {
+        for (var i = 0; i < wrongXY.Length && wrongXY[i] != null; i++) {
             var wrongImage = new TagImage(system.quiz_item);
             wrongImage.addImagePath(system.quiz_incorrect);
             wrongImage.setClickable(getClickableVar(), ConditionSign.EQUALS, Values.TRUE);
@@ -175,7 +179,7 @@ public class PrecheckQuizGenerator : DataGenerator {
     private List<TagPage> getIncorrectGenList() {
         var tagPageList = new List<TagPage>();
 
-        for (var i = 0; i < wrongXY.Length; i++) {
+        for (var i = 0; i < wrongXY.Length && wrongXY[i] != null; i++) {
             var tagPage = new TagPage(getPageidIncorrect(i));
             tagPage.setAutoPile(true);
             tagPage.addAutoNextPage(getPageidIncorrect2(i), (int)(0.5f * 1000 * options.getShortRate()));

@@ -61,12 +61,19 @@ public class GeneratorTests
     [Fact]
     public void BasicTestRound()
     {
-        Has(new BasicTestSubbeginGenerator(o, "Round one", 1, IsFirst.YES).toGen(), "[basic_round_1]", "Round one",
-            "sys_audios/voice_first_round.mp3", "var.lpoint",
+        string roundOne = new BasicTestSubbeginGenerator(o, "Round one", 1, IsFirst.YES).toGen();
+        Has(roundOne, "[basic_round_1]", "Round one", "sys_audios/voice_first_round.mp3", "var.lpoint",
             "<setvar var=\"correct_cnt\" value=\"0\" />", "<setvar var=\"incorrect_cnt\" value=\"0\" />");
+        // The first intro resets the counters, so a zero counter left from before does not pass it over.
+        Assert.DoesNotContain("autopass", roundOne);
         Has(new BasicTestQuizGenerator(o, Words.Make("apple", 2), 1).toGen(), "[basictest.R1.(apple)]", "[basictest.R1.(apple).correct]",
             "[basictest.R1.(apple).incorrect.2]", "[basictest.R1.(apple).incorrect2.0]", "apple-short", "wrongA", "wrongC",
             "var.basictest.wrongcnt._2_apple", "+30");
+        // Fewer wrong answers give fewer choices; with none the answer stands alone.
+        string oneWrong = new BasicTestQuizGenerator(o, Words.Make("pear", 3, null, 1), 1).toGen();
+        Has(oneWrong, "[basictest.R1.(pear).incorrect2.0]", "pear-short", "wrongA");
+        Assert.DoesNotContain("incorrect.1]", oneWrong);
+        Has(new BasicTestQuizGenerator(o, Words.Make("pear", 3, null, 0), 1).toGen(), "[basictest.R1.(pear).correct]", "pear-short");
         Has(new BasicTestRetryGenerator("basic_round_1").toGen(), "[basictest.retry]", "basic_round_1");
         Has(new BasicTestSubConnectGenerator(o).toGen(), "[basictest_2nd_connect*]", "$PAGEID_SKIPTO_SYMBOL$");
         Has(new BasicTestEndGenerator(o, "All done", "sub").toGen(), "[basictest.end]", "All done", "학습이  모두 종료되었습니다.",
@@ -85,6 +92,10 @@ public class GeneratorTests
             "sys_images/precheck_card.png|sys_images/precheck_card_selected.png", "clicksetvar=\"var.entrytest._2_word2=select\"");
         Has(new PrecheckQuizGenerator(o, words[0]).toGen(), "[prechecktest.(word1)]", "[prechecktest.(word1).incorrect2.2]",
             "word1-short", "wrongB");
+        string oneWrong = new PrecheckQuizGenerator(o, Words.Make("pear", 3, null, 1)).toGen();
+        Has(oneWrong, "[prechecktest.(pear).incorrect2.0]", "pear-short", "wrongA");
+        Assert.DoesNotContain("incorrect.1]", oneWrong);
+        Has(new PrecheckQuizGenerator(o, Words.Make("pear", 3, null, 0)).toGen(), "[prechecktest.(pear).correct]", "pear-short");
         Has(new PrecheckEndGenerator(o, words).toGen(), "[precheck_end1]", "[precheck_sendall]", "$PAGEID_LAST_SYMBOL$");
         Assert.Null(new PrecheckContentsGenerator(o, new List<BasicWord>()).toGen());
         PrecheckPointListGroup slots = new PrecheckPointListGroup();
@@ -114,6 +125,9 @@ public class GeneratorTests
         Has(new GuessingQuizGenerator(o, Words.Make("apple", 1)).toGen(), "[quessingquiz.(apple)]", "[guessingquiz.(apple).correct]",
             "[quessingquiz.(apple).incorrect2.0]", "[quessingquiz.(apple).meaning]", "apple-short", "wrongA", "apple meaning",
             "var.guessingquiz._1_apple");
+        string noWrong = new GuessingQuizGenerator(o, Words.Make("pear", 2, null, 0)).toGen();
+        Has(noWrong, "[guessingquiz.(pear).correct]", "[quessingquiz.(pear).meaning]", "pear-short");
+        Assert.DoesNotContain("incorrect", noWrong);
     }
 
     [Fact]

@@ -1,18 +1,19 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Builds test words with two or more items in every list a generator reads.
+/// Builds test words with two or more items in every list a generator reads, bar the wrong choices (three unless
+/// given).
 /// </summary>
 static class Words
 {
-    public static BasicWord Make(string entry, int idx, string type = null)
+    public static BasicWord Make(string entry, int idx, string type = null, int wrongs = 3)
     {
         BasicWord w = new BasicWord
         {
             entry = entry, entryidx = idx, type = type,
             meaning = entry + " meaning", shortmeaning = entry + "-short",
-            wrongMeanings = new List<string> { "wrongA", "wrongB", "wrongC" },
-            wrongEntries = new List<string> { "wrongX", "wrongY", "wrongZ" },
+            wrongMeanings = new List<string> { "wrongA", "wrongB", "wrongC" }.GetRange(0, wrongs),
+            wrongEntries = new List<string> { "wrongX", "wrongY", "wrongZ" }.GetRange(0, wrongs),
         };
         for (int i = 1; i <= 2; i++)
         {
