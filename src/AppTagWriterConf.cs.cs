@@ -366,10 +366,10 @@ public class AppTagWriterConf
         TagImage tagImage = new TagImage("sys_images/top_bar.png");
         tagImage.setPosition(new Position(x, 25));
         list.Add(tagImage);
-        TagText tagText = new TagText((toptitle != null) ? toptitle : "");
+        toptitle = (toptitle != null) ? toptitle : "";
+        TagText tagText = new TagText(toptitle);
         // The width is measured with markup tags stripped and divided by 1.28, but it is not used
-        // by the layout below. A null toptitle throws here even though the text above falls back
-        // to an empty string.
+        // by the layout below.
         float num = Scenegleton<StringWidthProviderObject>.Instance.getStringWidth(new System.Text.RegularExpressions.Regex("<.*?>", System.Text.RegularExpressions.RegexOptions.Compiled).Replace(toptitle, string.Empty), 33) / 1.28f;
         // Titles containing "Set" are drawn larger and lower in a lighter color; the two named
         // Korean titles share that position but use a smaller font.

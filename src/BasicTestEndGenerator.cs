@@ -42,7 +42,7 @@ public class BasicTestEndGenerator : DataGenerator
         else
         {
             if (title != null)
-                mainPage.add(new TagText(title).withPosition(500, 200).withFont(90, "sliver"));
+                mainPage.add(new TagText(title).withPosition(500, 200).withFont(90, "#c0c0c0"));
             mainPage.add(new TagText(
                         options.isKorean() ? "선택한 단어학습이 모두 종료되었습니다." : "選択した単語学習が終了しました。")
                         .withPosition(500, 600).withFont(60, "gray"));

@@ -24,7 +24,7 @@ public class CloseGenerator : DataGenerator {
         // The "*" id lets the linker use this page as a skip-to target.
         TagPage mainPage = new TagPage("close*");
         if (title != null)
-            mainPage.add(new TagText(title).withPosition(500, 400).withFont(110, "sliver"));
+            mainPage.add(new TagText(title).withPosition(500, 400).withFont(110, "#c0c0c0"));
         if (subtitle != null)
             mainPage.add((new TagText(subtitle).withPosition(500, 600).withFont(60, "gray")));
         mainPage.add(new TagImage("sys_images/okbutton.png").withClickPage("$back").withPosition(500, 700));

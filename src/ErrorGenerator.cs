@@ -32,7 +32,7 @@ public class ErrorGenerator : DataGenerator {
         )
         .withAlign(Halign.LEFT)
         .withPosition(300,300)
-        .withFont(110,"sliver"));
+        .withFont(110,"#c0c0c0"));
         //###### 部品ページ
         var lines = StringCutter.cutInHalfIfLong(subtitle,45);
         for(int i=0;i<lines.Count;i++){

@@ -8,17 +8,15 @@ public class PrecheckPointListGroup : PointListGroup {
     public const string POINTLIST_2_COLUMN = "2";
     public const string POINTLIST_3_COLUMN = "3";
 
-    private static readonly PointList pointList1 = new PointList(POINTLIST_1_COLUMN, 1);
-    private static readonly PointList pointList2 = new PointList(POINTLIST_2_COLUMN, 1);
-    private static readonly PointList pointList3 = new PointList(POINTLIST_3_COLUMN, 1);
+    private readonly PointList pointList1 = new PointList(POINTLIST_1_COLUMN, 1);
+    private readonly PointList pointList2 = new PointList(POINTLIST_2_COLUMN, 1);
+    private readonly PointList pointList3 = new PointList(POINTLIST_3_COLUMN, 1);
 
     public PrecheckPointListGroup() {
         add(pointList1);
         add(pointList2);
         add(pointList3);
 
-        // The point lists are static, yet points are added in the constructor, so every new
-        // instance appends another copy of the slots.
         pointList1.add(500, 200);
         pointList1.add(500, 340);
         pointList1.add(500, 480);
