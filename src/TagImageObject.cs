@@ -651,9 +651,9 @@ public class TagImageObject : TagObject, JEffectListener
                         SignedFloat scalex = SignedFloat.parse(effect.getParam(3));
                         SignedFloat scaley = SignedFloat.parse(effect.getParam(4));
                         int speed2 = StringUtils.parseInt(effect.getParam(5), 1);
-                        // Only the position offsets are checked here. scalex and scaley are used
-                        // as they were parsed.
-                        if (from_posX != null && from_posY != null)
+                        // As with move_from, the offsets and the scales must all parse, or nothing
+                        // is moved.
+                        if (from_posX != null && from_posY != null && scalex != null && scaley != null)
                         {
                             float startx = from_posX.caculate(Util.GetX(transform));
                             float starty = from_posY.caculate(Util.GetY(transform));
@@ -1060,7 +1060,7 @@ public class TagImageObject : TagObject, JEffectListener
             string path;
             if (check)
             {
-                path = tagImage.getImagePath(1).getPath();
+                path = tagImage.getImagePath(1)?.getPath();
                 for (int i = 0; i < Toggled.transform.childCount; i++)
                 {
                     Toggled.transform.GetChild(i).gameObject.SetActive(true);
@@ -1155,7 +1155,7 @@ public class TagImageObject : TagObject, JEffectListener
 
                         var toggled = System.Array.FindAll<TagImageObject>(toggles, (obj) =>
                         {
-                            return obj.Image.sprite.name == "leftbutton" || obj.Image.sprite.name == "rightbutton";
+                            return obj.Image.sprite != null && (obj.Image.sprite.name == "leftbutton" || obj.Image.sprite.name == "rightbutton");
                         });
 
                         Screenton<ScreenLearn>.Instance.TransObjects.Add(TagImageObject.makeInstance(new TagImage(new string[] { "sys_images/bg_black_50.png" })

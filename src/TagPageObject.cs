@@ -132,6 +132,9 @@ public class TagPageObject : JEffectListener
                         bool flag6 = num > 0 && _tagList.Count == 4;
                         if (flag6)
                         {
+                            // The config's place in the trimmed list, where the sound and image
+                            // are looked up too.
+                            index = _tagList.FindIndex((Tag tag) => tag is TagConfig);
                             int num2 = _tagList.FindIndex((Tag tag) =>
                             {
                                 bool flag7 = tag is TagSound;
@@ -214,13 +217,16 @@ public class TagPageObject : JEffectListener
                             return tag is TagText;
                         }
                         );
-                        bool flag12 = index2 != -1;
+                        bool flag12 = index2 != -1 && TagPageObject.etyTitle != null;
                         if (flag12)
                         {
                             // Every etymology page except the first gets the title text saved by
                             // the last ETY_FIRST page, placed before its first text. It then
                             // counts as text #1 and takes the title slot in the layout below. When
-                            // no text tag exists, nothing is inserted.
+                            // no text tag exists, or no ETY_FIRST page was loaded, nothing is
+                            // inserted. It goes into a copy, so the page's own list stays as
+                            // written and a page loaded again gets one title.
+                            tagList = new List<Tag>(tagList);
                             tagList.Insert(index2, TagPageObject.etyTitle);
                         }
                         bool flag13 = text.EndsWith(").meaning.0]");
@@ -606,8 +612,10 @@ public class TagPageObject : JEffectListener
                                         {
                                             // getPosition can be null, so scaling is skipped when
                                             // no position is set, while the offset is still
-                                            // applied.
-                                            bool flag30 = tagImage2.getPosition() != null;
+                                            // applied. The tag keeps the scaled position, so a
+                                            // page loaded again (its offset already set) is not
+                                            // scaled twice.
+                                            bool flag30 = tagImage2.getPosition() != null && tagImage2.getRevisionPos() == Vector2.zero;
                                             if (flag30)
                                             {
                                                 tagImage2.setPosition(tagImage2.getPosition() * 0.64f);
@@ -705,10 +713,11 @@ public class TagPageObject : JEffectListener
                 TagImage tagImage3 = btnRecordListen.getTagImage();
                 // Random.Range with int bounds excludes the upper bound, so one of the listen
                 // button's click sounds is picked at random. The recorder is created only after
-                // that clip loads, and not at all if loading yields null.
+                // that clip loads, and not at all if loading yields null or the page was released
+                // meanwhile.
                 Scenegleton<ResManager>.Instance.getMediaPlayerFromDynamic(tagImage3.getClickMedia(UnityEngine.Random.Range(0, tagImage3.getClickMediaSize())), false, this.getName(), DateTime.Now, delegate (AudioClip mplayer)
                 {
-                    bool flag41 = mplayer != null;
+                    bool flag41 = mplayer != null && this.list != null;
                     if (flag41)
                     {
                         // Created asynchronously under the learn screen, so audioRecorder stays
@@ -1225,7 +1234,7 @@ public class TagPageObject : JEffectListener
             bool flag5 = this.audioRecorder != null;
             if (flag5)
             {
-                UnityEngine.Object.Destroy(this.audioRecorder);
+                UnityEngine.Object.Destroy(this.audioRecorder.gameObject);
                 this.audioRecorder = null;
             }
         }

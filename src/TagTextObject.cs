@@ -104,13 +104,13 @@ internal class TagTextObject : TagObject, JEffectListener
                     Label.font = NEXON_Lv1_Gothic_LOW_OTF_Bold;
                     break;
             }
-
-            // An explicit fontSize above 0 overrides the tag's font size; word-bank lines are
-            // always centred regardless of the tag's alignment. Nothing here runs when the tag has
-            // no font, so then the label keeps its default text.
-            setLabelFont(jcolor, fontSize > 0 ? fontSize : getRealFontSize(this.tagText.getFont().getSize()), madeText,
-                isWordBank ? Libs.Halign.CENTER : tagText.getAlign_Halign());
         }
+
+        // An explicit fontSize above 0 overrides the tag's font size, and a tag with no font keeps
+        // the label's own size; word-bank lines are always centred regardless of the tag's
+        // alignment.
+        setLabelFont(jcolor, fontSize > 0 ? fontSize : (this.tagText.getFont() == null ? Label.fontSize : getRealFontSize(this.tagText.getFont().getSize())), madeText,
+            isWordBank ? Libs.Halign.CENTER : tagText.getAlign_Halign());
 
         this.partidx = partidx;
 

@@ -114,18 +114,29 @@ public class TagPageObjectTests
         TagPage first = new TagPage("etymology.(cat).first");
         first.add(new TagText("cat").withPosition(500, 350).withFont(100, "black"));
         Assert.Equal(TagObject.getRealy(350) - 100, Util.GetY(load(first).getList()[0].transform), 2);
-        foreach (string kind in new[] { "meaning.0", "etymology last" })
+        foreach (string kind in new[] { "meaning.0", "image.0", "etymology last" })
         {
             TagPage part = new TagPage("etymology.(cat)." + kind);
             for (int i = 0; i < 3; i++)
             {
                 part.add(new TagText("part" + i).withPosition(500, 600).withFont(40, "white"));
             }
-            List<TagObject> list = load(part).getList();
+            TagImage third = new TagImage("sys_images/pic.png").withPosition(new Position(500, 500));
+            if (kind == "image.0")
+            {
+                part.addAll(new List<Tag> { new TagImage("sys_images/a.png"), new TagImage("sys_images/b.png"), third });
+            }
+            load(part).release(null);   // loaded again (going back), it lays out the same
+            TagPageObject again = load(part);
+            List<TagObject> list = again.getList();
             Assert.Equal("cat", list[0].getLabel());
             Assert.Equal(50, list[0].Label.fontSize);
             Assert.Equal(Color.black, list[0].Label.color);
             Assert.Equal(new Vector2(TagObject.getRealx(500) + 75, TagObject.getRealy(600) + 150), at(list[1]));
+            if (kind == "image.0")
+            {
+                Assert.Equal(new Vector2(640, 446), at(view(again, third)));   // at 64 %, then moved
+            }
             if (kind == "etymology last")
             {
                 Assert.Equal("etymology_puple", list[1].transform.Find("text_bg").GetComponent<RawImage>().texture.name);
@@ -153,6 +164,7 @@ public class TagPageObjectTests
     {
         TagPage page = new TagPage("word.layers");
         TagImage car = new TagImage("sys_images/car.png").withLayer(5).addEffect(EffectType.SHUTTLE, "+100", "+0", "2").withClickMedia("sys_audios/horn.mp3");
+        car.addEffect(EffectType.ZOOM_MOVE_FROM, "+0", "+0");   // no scales: no zoom-move
         car.withID("car");
         TagImage wheel = new TagImage("sys_images/wheel.png").withLayer(2).withBindID("car");
         TagImage road = new TagImage("sys_images/road.png");   // no layer: 0
@@ -253,8 +265,10 @@ public class TagPageObjectTests
             TagImage card = new TagImage("sys_images/card.png", "sys_images/card_on.png");
             card.addClickSetvar("t5.pick", "yes", "no");
             card.setSelected(true);
+            TagImage tick = new TagImage("sys_images/tick.png");   // one image: no checked look
+            tick.addClickSetvar("t5.tick", "yes", "no");
             TagImage translate = (TagImage)AppTagWriterConf.getTranslation("^Hello^ world")[0];
-            page.addAll(new List<Tag> { locked, back, card, translate });
+            page.addAll(new List<Tag> { locked, back, card, tick, translate, new TagImage("sys_images/ety_box.png") });
             page.addAll(AppTagWriterConf.getTopBar("Set 1", 0));
             TagPlayer.getInstance().setVar("t5.open", "0");
             TagPageObject tpo = load(page);
@@ -279,6 +293,8 @@ public class TagPageObjectTests
             Assert.Equal("yes", TagPlayer.getInstance().getVar("t5.pick"));
             toggle.isOn = false;
             Assert.Equal("no", TagPlayer.getInstance().getVar("t5.pick"));
+            view(tpo, tick).GetComponent<Toggle>().isOn = true;
+            Assert.Equal("yes", TagPlayer.getInstance().getVar("t5.tick"));
 
             click(tpo, translate);
             List<GameObject> overlay = Screenton<ScreenLearn>.Instance.TransObjects;
@@ -303,7 +319,7 @@ public class TagPageObjectTests
         page.add(new TagText("아는 단어 12").withPosition(100, 100).withFont(40, "black"));
         page.add(new TagText("Set 3").withPosition(100, 100).withFont(40, "black"));
         page.add(new TagText("slide").withPosition(500, 500).withFont(40, "black").addEffect(EffectType.MOVE_FROM, "+200", "0", "2"));
-        page.add(new TagText("no font").withPosition(500, 600));   // no font: the label is left empty
+        page.add(new TagText("no font").withPosition(500, 600));
         TagPageObject tpo = new TagPageObject(page, true);
         tpo.loadTags();
         List<TagObject> texts = textsOf(tpo);
@@ -323,7 +339,7 @@ public class TagPageObjectTests
         Assert.Equal(640f, Util.GetX(texts[4].transform), 2);
         Assert.True(texts[1].gameObject.activeSelf);   // shown at 0.5 s, and blinking since
         Assert.InRange(texts[1].Label.color.a, 0.4f, 0.55f);
-        Assert.Equal("", texts[5].Label.text);
+        Assert.Equal("no font", texts[5].Label.text);
     }
 
     [Fact]
@@ -349,6 +365,8 @@ public class TagPageObjectTests
         click(tpo, final);
         click(tpo, play);
         Assert.True(player.isPlaying && player.clip.name == "recording");
+        tpo.release(null);
+        Assert.True(player.gameObject == null);   // the recorder goes with its page
         try
         {
             long takeBytes = new FileInfo(Path.Combine(Path.GetTempPath(), take)).Length;
