@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Layer 3: the start, screen changes, the back and home keys, the frame's effects and the menu history.
+/// The app shell: the start, screen changes, the back and home keys, the frame's effects and the menu history.
 /// </summary>
 public class AppShellTests
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// One test per script-writing job of layer 1, through the real generators and TagWriter.
+/// One test per script-writing job, through the real generators and TagWriter.
 /// </summary>
 public class GeneratorTests
 {

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using UnityPlugin;
 
 /// <summary>
-/// Issue 5: sign-in, group login, sign-out, purchases and alarms, from the start through AppComm /
+/// Sign-in, group login, sign-out, purchases and alarms, from the start through AppComm /
 /// AppCommGoogle to the server replacement (in-process on a free loopback port) and back.
 /// </summary>
 public class ServerJobsTests : IDisposable
@@ -222,11 +222,11 @@ public class ServerJobsTests : IDisposable
 
         until(() => dialog("학생추가를 요청합니다", "김민준님께서") != null);
         click(dialog("학생추가를 요청합니다", ""), "수락");
-        Transform nick = dialog("학생 이름", "부를 이름을 입력하세요");
-        InputField input = nick.Find("Input").GetComponent<InputField>();
+        Transform nickDialog = dialog("학생 이름", "부를 이름을 입력하세요");
+        InputField input = nickDialog.Find("Input").GetComponent<InputField>();
         Assert.Equal("김민준", input.text);
         input.text = "민준";
-        click(nick, "확인");
+        click(nickDialog, "확인");
 
         until(() => dialog("학생추가를 요청합니다", "이서연님께서") != null);
         Assert.Contains("Alert: 김민준 학생이 추가 되었습니다.", log.ToString());

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The jobs of the page view (layer 2), each run through TagPageObject as the app uses it, on the
+/// The jobs of the page view, each run through TagPageObject as the app uses it, on the
 /// engine stand-in.
 /// </summary>
 public class TagPageObjectTests
@@ -327,7 +327,7 @@ public class TagPageObjectTests
         Assert.Equal("Hi Kim!", texts[0].Label.text);
         Assert.Equal("JalnanOTF", texts[0].Label.font.name);
         Assert.Equal("NEX_ON_Lv1_Gothic_Low_OTFBold", texts[1].Label.font.name);
-        List<JEffect> effects = Singleton<EffectManager>.Instance.GetEffectList(texts[1].gameObject).ToList();
+        List<JEffect> effects = Singleton<EffectManager>.Instance.GetEffectList(texts[1].gameObject);
         Assert.Contains(effects, e => e is ShowEffect);
         Assert.Contains(effects, e => e is HidingEffect);
         Assert.Contains(effects, e => e is BlinkEffect);
