@@ -50,7 +50,7 @@ public class AppMenu
 	}
 
 	public AppMenu(MenuType menuType)
-		: this(menuType, (MenuItem)null)
+		: this(menuType, null)
 	{
 	}
 

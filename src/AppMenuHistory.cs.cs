@@ -43,8 +43,7 @@ public class AppMenuHistory
     /// </summary>
     public bool go(AppMenu appMenu, int curPage, int menuIdx)
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             Log.d("main", "go(appMenu=" + appMenu + ", curPage=" + curPage + ", menuIdx=" + menuIdx + ")");
             if (appMenu == null)
@@ -85,8 +84,7 @@ public class AppMenuHistory
     /// </summary>
     public AppMenu goBack()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             initTrees();
             AppMenu backMenu = getBackMenu();
@@ -101,8 +99,7 @@ public class AppMenuHistory
 
     public void goTop()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             initTrees();
             history.Clear();
@@ -111,8 +108,7 @@ public class AppMenuHistory
 
     public AppMenu getBackMenu()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             if (history.Count >= 2)
             {
@@ -126,8 +122,7 @@ public class AppMenuHistory
 
     public AppMenu getCurrentMenu()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             if (history.Count >= 1)
             {
@@ -139,8 +134,7 @@ public class AppMenuHistory
 
     public AppMenu getFirstMenu()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             if (history.Count >= 1)
             {
@@ -154,15 +148,14 @@ public class AppMenuHistory
 
     public string getCurrentMenuKey()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             AppMenu currentMenu = getCurrentMenu();
-            string text = ((currentMenu != null) ? currentMenu.getKey() : null);
+            string key = ((currentMenu != null) ? currentMenu.getKey() : null);
             // Key "603461" is reported as "2"; every other key passes through unchanged.
-            if (!"603461".Equals(text))
+            if (!"603461".Equals(key))
             {
-                return text;
+                return key;
             }
             return "2";
         }
@@ -170,8 +163,7 @@ public class AppMenuHistory
 
     public MenuType getCurrentMenuType()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             AppMenu currentMenu = getCurrentMenu();
             if (currentMenu == null)
@@ -184,8 +176,7 @@ public class AppMenuHistory
 
     public MenuType getFirstMenuType()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             AppMenu firstMenu = getFirstMenu();
             if (firstMenu == null)
@@ -213,8 +204,7 @@ public class AppMenuHistory
 
     public AppMenu getLast()
     {
-        object obj = lockObject;
-        lock (obj)
+        lock (lockObject)
         {
             if (history.Count >= 1)
             {

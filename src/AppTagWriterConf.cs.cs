@@ -146,7 +146,7 @@ public class AppTagWriterConf
 
     public static List<Tag> getLeftButton(string pageid, int delay)
     {
-        return getLeftButton(pageid, delay, 50, 500, null);
+        return getLeftButton(pageid, delay, 50, Y_BUTTON, null);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public class AppTagWriterConf
 
     public static List<Tag> getRightButton(string pageid, int delay)
     {
-        return getRightButton(pageid, delay, 950, 500, null);
+        return getRightButton(pageid, delay, X_BUTTON, Y_BUTTON, null);
     }
 
     public static List<Tag> getRightButton(string pageid, int delay, int vx, int vy, string targetGroup)
@@ -197,7 +197,7 @@ public class AppTagWriterConf
         {
             List<Tag> list = new List<Tag>();
             TagImage tagImage = new TagImage("sys_images/nextbutton2.png");
-            tagImage.setPosition(new Position(950, isYPos ? 750 : 500));
+            tagImage.setPosition(new Position(X_BUTTON, isYPos ? NEXT_Y_BUTTON : Y_BUTTON));
             tagImage.setDelay(delay);
             tagImage.setLayer(10);
             list.Add(tagImage);
@@ -206,7 +206,7 @@ public class AppTagWriterConf
         }
         // isYPos picks the lower row (750) used by answer buttons instead of the default row
         // (500).
-        return getNextButton(options, pageid, delay, null, null, isYPos ? 750 : 500);
+        return getNextButton(options, pageid, delay, null, null, isYPos ? NEXT_Y_BUTTON : Y_BUTTON);
     }
 
     public static List<Tag> getNextButton(TagWriterOptions options, string pageid, int delay, int ypos)
@@ -215,7 +215,7 @@ public class AppTagWriterConf
         {
             List<Tag> list = new List<Tag>();
             TagImage tagImage = new TagImage("sys_images/nextbutton2.png");
-            tagImage.setPosition(new Position(950, ypos));
+            tagImage.setPosition(new Position(X_BUTTON, ypos));
             tagImage.setDelay(delay);
             tagImage.setLayer(10);
             list.Add(tagImage);
@@ -225,17 +225,13 @@ public class AppTagWriterConf
         return getNextButton(options, pageid, delay, null, null, ypos);
     }
 
-    /// <summary>
-    /// The Y_BUTTON parameter hides the class constant of the same name, so the button is placed at
-    /// the value passed in, not always at 500.
-    /// </summary>
-    public static List<Tag> getNextButton(TagWriterOptions options, string pageid, int delay, Condition condition, string error, int Y_BUTTON= 500)
+    public static List<Tag> getNextButton(TagWriterOptions options, string pageid, int delay, Condition condition, string error, int ypos = Y_BUTTON)
     {
         List<Tag> list = new List<Tag>();
         Debug.Log("pageid : " + pageid);
 
         TagImage tagImage = new TagImage("sys_images/nextbutton.png");
-        tagImage.setPosition(new Position(X_BUTTON, Y_BUTTON));
+        tagImage.setPosition(new Position(X_BUTTON, ypos));
         tagImage.setDelay(delay);
         // A clickable condition is attached only when it is present and valid; otherwise the
         // button can always be clicked and the error text is ignored.
@@ -263,7 +259,7 @@ public class AppTagWriterConf
     {
         List<Tag> list = new List<Tag>();
         TagImage tagImage = new TagImage("sys_images/startbutton.png");
-        tagImage.setPosition(new Position(950, 500));
+        tagImage.setPosition(new Position(X_BUTTON, Y_BUTTON));
         tagImage.setDelay(delay);
         if (condition != null && condition.isValid())
         {
@@ -284,7 +280,7 @@ public class AppTagWriterConf
     {
         List<Tag> list = new List<Tag>();
         TagImage tagImage = new TagImage("sys_images/nextbutton.png");
-        tagImage.setPosition(new Position(950, 750));
+        tagImage.setPosition(new Position(X_BUTTON, ANSWER_Y_BUTTON));
         tagImage.setDelay(delay);
         tagImage.addClickMedia("sys_audios/effect_click.mp3");
         tagImage.setClickPage(new NextPage(pageid));
@@ -297,7 +293,7 @@ public class AppTagWriterConf
     {
         List<Tag> list = new List<Tag>();
         TagImage tagImage = new TagImage("sys_images/closebutton.png");
-        tagImage.setPosition(new Position(950, 500));
+        tagImage.setPosition(new Position(X_BUTTON, Y_BUTTON));
         tagImage.setDelay(delay);
         tagImage.addClickMedia("sys_audios/effect_click.mp3");
         tagImage.setClickPage(new NextPage(pageid));
@@ -315,7 +311,7 @@ public class AppTagWriterConf
         List<Tag> list = new List<Tag>();
         TagImage tagImage = new TagImage("sys_images/t_icon.png");
         tagImage.setPosition(new Position(50, 61, 50, 89));
-        tagImage.addClickMedia("TRANSLATION");
+        tagImage.addClickMedia(TRANSLATION);
         tagImage.addClickMedia("sys_audios/effect_click.mp3");
         tagImage.addClickMedia(meaning);
         // A delay of zero or less leaves the tag's own default delay in place.
@@ -351,9 +347,9 @@ public class AppTagWriterConf
     /// <summary>
     /// Covers the Hangul syllable block from '가' through U+D7AF.
     /// </summary>
-    private static bool isHangul(char lastChar)
+    private static bool isHangul(char ch)
     {
-        if (lastChar >= '가' && lastChar <= '\uD7AF')
+        if (ch >= '가' && ch <= '\uD7AF')
         {
             return true;
         }
@@ -370,7 +366,7 @@ public class AppTagWriterConf
         TagText tagText = new TagText(toptitle);
         // The width is measured with markup tags stripped and divided by 1.28, but it is not used
         // by the layout below.
-        float num = Scenegleton<StringWidthProviderObject>.Instance.getStringWidth(new System.Text.RegularExpressions.Regex("<.*?>", System.Text.RegularExpressions.RegexOptions.Compiled).Replace(toptitle, string.Empty), 33) / 1.28f;
+        float titleWidth = Scenegleton<StringWidthProviderObject>.Instance.getStringWidth(new System.Text.RegularExpressions.Regex("<.*?>", System.Text.RegularExpressions.RegexOptions.Compiled).Replace(toptitle, string.Empty), 33) / 1.28f;
         // Titles containing "Set" are drawn larger and lower in a lighter color; the two named
         // Korean titles share that position but use a smaller font.
         if (toptitle.Contains("Set"))

@@ -63,10 +63,10 @@ public class CmsConf
             for (path = path.Substring(SLASH_CONTENTS.Length); path.StartsWith("/"); path = path.Substring(1))
             {
             }
-            int num = path.LastIndexOf("/");
-            if (num >= 0)
+            int lastSlash = path.LastIndexOf("/");
+            if (lastSlash >= 0)
             {
-                return cleanPath(path.Substring(0, num));
+                return cleanPath(path.Substring(0, lastSlash));
             }
             return null;
         }
@@ -74,10 +74,10 @@ public class CmsConf
         {
             path = path.Substring(1);
         }
-        int num2 = path.LastIndexOf("/");
-        if (num2 >= 0)
+        int lastSlash2 = path.LastIndexOf("/");
+        if (lastSlash2 >= 0)
         {
-            return cleanPath(path.Substring(0, num2));
+            return cleanPath(path.Substring(0, lastSlash2));
         }
         return null;
     }
@@ -88,11 +88,11 @@ public class CmsConf
         {
             return null;
         }
-        string absoluteUri = url.LocalPath;
-        int num = absoluteUri.LastIndexOf("/");
-        if (num >= 0)
+        string path = url.LocalPath;
+        int lastSlash = path.LastIndexOf("/");
+        if (lastSlash >= 0)
         {
-            return cleanPath(absoluteUri.Substring(num + 1));
+            return cleanPath(path.Substring(lastSlash + 1));
         }
         return null;
     }

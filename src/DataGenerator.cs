@@ -74,9 +74,9 @@ public abstract class DataGenerator
         if (genstring == null) return genstring;
         // Null arguments leave their placeholders unreplaced.
         if (next_pageid != null)
-            genstring = FlashXmlFunc.replaceAll(genstring, "$PAGEID_NEXT_SYMBOL$", next_pageid);
+            genstring = FlashXmlFunc.replaceAll(genstring, PAGEID_NEXT_SYMBOL, next_pageid);
         if (skipto_pageid != null)
-            genstring = FlashXmlFunc.replaceAll(genstring, "$PAGEID_SKIPTO_SYMBOL$", skipto_pageid);
+            genstring = FlashXmlFunc.replaceAll(genstring, PAGEID_SKIPTO_SYMBOL, skipto_pageid);
         return genstring;
     }
 

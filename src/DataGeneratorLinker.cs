@@ -22,33 +22,33 @@ public class DataGeneratorLinker : List<DataGenerator> {
     }
 
     public Boolean link() {
-        StringBuilder string2open = new StringBuilder("[[LEEDOVOCA 1.0]]" + DataGenerator.lineSeparator + DataGenerator.lineSeparator);
+        StringBuilder linkedBuilder = new StringBuilder(HEADER + DataGenerator.lineSeparator + DataGenerator.lineSeparator);
         DataGenerator tempDataGenerator = null;
         DataGenerator tempDataGenerator_prev = null;
         // Only set with two or more generators, so a single generator keeps its last-page
         // placeholder.
-        DataGenerator tiDataGenerator_last = this.Count > 1 ? this[this.Count - 1] : null;
+        DataGenerator lastDataGenerator = this.Count > 1 ? this[this.Count - 1] : null;
         for (int i = 0; i < this.Count; i++) {
             tempDataGenerator = this[i];
             // Null entries are passed over and do not break the chain.
             if (tempDataGenerator == null) continue;
             if (tempDataGenerator_prev != null)
 			{
-                string2open.Append(tempDataGenerator_prev.symbol2real(
+                linkedBuilder.Append(tempDataGenerator_prev.symbol2real(
                     tempDataGenerator.getFirstPageid(), tempDataGenerator_prev.getSkiptoPageid()));
-                string2open.Append(DataGenerator.lineSeparator);
+                linkedBuilder.Append(DataGenerator.lineSeparator);
             }
             tempDataGenerator_prev = tempDataGenerator;
         }
         if (tempDataGenerator_prev != null)
         {
             // The final generator has no successor, so its placeholders stay unreplaced.
-            string2open.Append(tempDataGenerator_prev.getGenstring());
+            linkedBuilder.Append(tempDataGenerator_prev.getGenstring());
         }
-        linked_string = string2open.ToString();
-        if (tiDataGenerator_last != null)
+        linked_string = linkedBuilder.ToString();
+        if (lastDataGenerator != null)
         {
-            linked_string = FlashXmlFunc.replaceAll(linked_string, "$PAGEID_LAST_SYMBOL$", tiDataGenerator_last.getFirstPageid());
+            linked_string = FlashXmlFunc.replaceAll(linked_string, Names.PAGEID_LAST_SYMBOL, lastDataGenerator.getFirstPageid());
         }
         return true;
     }

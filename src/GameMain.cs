@@ -31,7 +31,7 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 
 	private object lockObject = new object();
 	
-	private Stack<Screen> stacreen = new Stack<Screen>();
+	private Stack<Screen> screenStack = new Stack<Screen>();
 
 	public M00Header.CMD logoutCMD = M00Header.CMD.EXIT;
 
@@ -173,8 +173,8 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 		
 		lock (lockObject)
 		{
-			if (stacreen.Count > 0)
-				stacreen.Peek().DoGame();
+			if (screenStack.Count > 0)
+				screenStack.Peek().DoGame();
 			else
 			if (current_screen != null)
 				current_screen.DoGame();
@@ -237,17 +237,17 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 	{
 		current_screen.gameObject.SetActive(false);
 		nextScreen.onAppear();
-		stacreen.Push(nextScreen);
+		screenStack.Push(nextScreen);
 	}
 
 	// from ScreenContainer
 	public void popScreen()
 	{
-		if (stacreen.Count > 0)
-			stacreen.Pop().onDisappear();
+		if (screenStack.Count > 0)
+			screenStack.Pop().onDisappear();
 
-		if (stacreen.Count > 0)
-			stacreen.Peek().onAppear();
+		if (screenStack.Count > 0)
+			screenStack.Peek().onAppear();
 		else
 			current_screen.gameObject.SetActive(true);
 	}
@@ -258,8 +258,8 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 
 	public void onBackPressed()
 	{
-		if (stacreen.Count > 0)
-			stacreen.Peek().onBackPressed();
+		if (screenStack.Count > 0)
+			screenStack.Peek().onBackPressed();
 		else
 		if (current_screen != null)
 			current_screen.onBackPressed();
@@ -269,9 +269,9 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 
 	public void OnHomeButton()
 	{
-		if (stacreen.Count > 0)
+		if (screenStack.Count > 0)
 		{
-			stacreen.Peek().onHomeButton();
+			screenStack.Peek().onHomeButton();
 		}
 		else if (current_screen != null)
 		{
@@ -355,8 +355,8 @@ public class GameMain : Singleton<GameMain>, ScreenContainer, GloginListener, Bi
 			{
 				Log.i(TAG, "3) no google login info...");
 
-				string LoginType = Screenton<ScreenMain>.Instance.GoogleLogin == ScreenMain.LoginType.Google ? "구글" : (Screenton<ScreenMain>.Instance.GoogleLogin == ScreenMain.LoginType.Naver ? "네이버" : "애플");
-				Screenton<ScreenMain>.Instance.showToast(LoginType + " 로그인 정보를 가져올수 없습니다. 로그아웃후에 로그인을 다시 해주세요.", true);
+				string loginTypeName = Screenton<ScreenMain>.Instance.GoogleLogin == ScreenMain.LoginType.Google ? "구글" : (Screenton<ScreenMain>.Instance.GoogleLogin == ScreenMain.LoginType.Naver ? "네이버" : "애플");
+				Screenton<ScreenMain>.Instance.showToast(loginTypeName + " 로그인 정보를 가져올수 없습니다. 로그아웃후에 로그인을 다시 해주세요.", true);
 				return;
 			}
 			GameData.setFullNotice(waitingMsg);

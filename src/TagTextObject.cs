@@ -68,11 +68,11 @@ internal class TagTextObject : TagObject, JEffectListener
             Destroy(Label.GetComponent<ContentSizeFitter>());
 
             var rect = Label.GetComponent<RectTransform>();
-            Vector2 sds = rect.sizeDelta;
+            Vector2 sizeDelta = rect.sizeDelta;
 
-            sds.x = tagText.getPosition().getWidth().getMax().GetValueOrDefault();
-            sds.y = tagText.getPosition().getHeight().getMax().GetValueOrDefault();
-            rect.sizeDelta = sds;
+            sizeDelta.x = tagText.getPosition().getWidth().getMax().GetValueOrDefault();
+            sizeDelta.y = tagText.getPosition().getHeight().getMax().GetValueOrDefault();
+            rect.sizeDelta = sizeDelta;
             rect.pivot = new Vector2(0, 1);
         }
 
