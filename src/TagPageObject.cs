@@ -79,40 +79,34 @@ public class TagPageObject : JEffectListener
             string saveAllFileName = null;
             List<Tag> tagList;
             {
-                List<Tag> tagList2 = this.page.getList();
-                bool flag = tagList2 == null;
-                if (flag)
+                List<Tag> trimmedList = this.page.getList();
+                if (trimmedList == null)
                 {
-                    tagList2 = new List<Tag>();
+                    trimmedList = new List<Tag>();
                 }
                 else
                 {
-                    tagList2 = new List<Tag>(this.page.getList());
+                    trimmedList = new List<Tag>(this.page.getList());
                 }
-                List<Tag> _tagList = tagList2;
-                bool flag2 = _tagList.Count >= 5;
-                if (flag2)
+                if (trimmedList.Count >= 5)
                 {
-                    int index = _tagList.FindIndex((Tag tag) =>
+                    int configIndex = trimmedList.FindIndex((Tag tag) =>
                     {
                         return tag is TagConfig;
                     }
                     );
-                    bool flag3 = index >= 0;
-                    if (flag3)
+                    if (configIndex >= 0)
                     {
-                        int num = _tagList.RemoveAll((Tag tag) =>
+                        int removedCount = trimmedList.RemoveAll((Tag tag) =>
                         {
-                            bool flag4 = tag is TagAutoNextPage;
                             bool result;
-                            if (flag4)
+                            if (tag is TagAutoNextPage)
                             {
                                 result = true;
                             }
                             else
                             {
-                                bool flag5 = tag is TagImage;
-                                if (flag5)
+                                if (tag is TagImage)
                                 {
                                     ImagePath imagePath = (tag as TagImage).getImagePath(0);
                                     result = (imagePath != null && imagePath.getPath().StartsWith("sys_images/") && imagePath.getPath().EndsWith("button.png"));
@@ -129,20 +123,18 @@ public class TagPageObject : JEffectListener
                         // a config tag, and only if removing auto-next tags and system button
                         // images ("sys_images/…button.png") leaves exactly 4 tags. For example,
                         // config, text, sound, image plus one auto-next tag qualifies.
-                        bool flag6 = num > 0 && _tagList.Count == 4;
-                        if (flag6)
+                        if (removedCount > 0 && trimmedList.Count == 4)
                         {
                             // The config's place in the trimmed list, where the sound and image
                             // are looked up too.
-                            index = _tagList.FindIndex((Tag tag) => tag is TagConfig);
-                            int num2 = _tagList.FindIndex((Tag tag) =>
+                            configIndex = trimmedList.FindIndex((Tag tag) => tag is TagConfig);
+                            int soundIndex = trimmedList.FindIndex((Tag tag) =>
                             {
-                                bool flag7 = tag is TagSound;
                                 bool result;
-                                if (flag7)
+                                if (tag is TagSound)
                                 {
                                     string urlRandom = (tag as TagSound).getUrlRandom();
-                                    result = (urlRandom != null && urlRandom.StartsWith("/CONTENTS"));
+                                    result = (urlRandom != null && urlRandom.StartsWith(CmsConf.SLASH_CONTENTS));
                                 }
                                 else
                                 {
@@ -151,14 +143,13 @@ public class TagPageObject : JEffectListener
                                 return result;
                             }
                             );
-                            int num3 = _tagList.FindIndex((Tag tag) =>
+                            int imageIndex = trimmedList.FindIndex((Tag tag) =>
                             {
-                                bool flag8 = tag is TagImage;
                                 bool result;
-                                if (flag8)
+                                if (tag is TagImage)
                                 {
                                     ImagePath imagePath = (tag as TagImage).getImagePath(0);
-                                    result = (imagePath != null && (imagePath.getPath().StartsWith("/CONTENTS") || imagePath.getPath().StartsWith("CONTENTS")));
+                                    result = (imagePath != null && (imagePath.getPath().StartsWith(CmsConf.SLASH_CONTENTS) || imagePath.getPath().StartsWith(CmsConf.CONTENTS)));
                                 }
                                 else
                                 {
@@ -171,11 +162,10 @@ public class TagPageObject : JEffectListener
                             // the content image. Otherwise nothing is paired. Since FindIndex
                             // returns -1 when there is no match, a missing sound or image also
                             // fails this check.
-                            bool flag9 = index >= 0 && index < num2 && num2 < num3;
-                            if (flag9)
+                            if (configIndex >= 0 && configIndex < soundIndex && soundIndex < imageIndex)
                             {
-                                TagSound tagSound = _tagList[num2] as TagSound;
-                                TagImage tagImage = _tagList[num3] as TagImage;
+                                TagSound tagSound = trimmedList[soundIndex] as TagSound;
+                                TagImage tagImage = trimmedList[imageIndex] as TagImage;
                                 // Only the trimmed copy was filtered, but the tags inside it are
                                 // the same instances the page holds. So this link survives even
                                 // though rendering below reads the page's own list.
@@ -200,11 +190,9 @@ public class TagPageObject : JEffectListener
             }
             else
             {
-                bool flag10 = text.StartsWith("etymology.(");
-                if (flag10)
+                if (text.StartsWith("etymology.("))
                 {
-                    bool flag11 = text.EndsWith(").first]");
-                    if (flag11)
+                    if (text.EndsWith(").first]"))
                     {
                         pageType = TagPageObject.PAGE_TYPE.ETY_FIRST;
                     }
@@ -212,13 +200,12 @@ public class TagPageObject : JEffectListener
                     {
                         // etyTitle is static, so the title carries over from whichever
                         // etymology-first page was loaded most recently.
-                        int index2 = tagList.FindIndex((Tag tag) =>
+                        int firstTextIndex = tagList.FindIndex((Tag tag) =>
                         {
                             return tag is TagText;
                         }
                         );
-                        bool flag12 = index2 != -1 && TagPageObject.etyTitle != null;
-                        if (flag12)
+                        if (firstTextIndex != -1 && TagPageObject.etyTitle != null)
                         {
                             // Every etymology page except the first gets the title text saved by
                             // the last ETY_FIRST page, placed before its first text. It then
@@ -227,66 +214,57 @@ public class TagPageObject : JEffectListener
                             // inserted. It goes into a copy, so the page's own list stays as
                             // written and a page loaded again gets one title.
                             tagList = new List<Tag>(tagList);
-                            tagList.Insert(index2, TagPageObject.etyTitle);
+                            tagList.Insert(firstTextIndex, TagPageObject.etyTitle);
                         }
-                        bool flag13 = text.EndsWith(").meaning.0]");
-                        if (flag13)
+                        if (text.EndsWith(").meaning.0]"))
                         {
                             pageType = TagPageObject.PAGE_TYPE.ETY_MEANING_0;
                         }
                         else
                         {
-                            bool flag14 = text.EndsWith(").chinese.0]");
-                            if (flag14)
+                            if (text.EndsWith(").chinese.0]"))
                             {
                                 pageType = TagPageObject.PAGE_TYPE.ETY_CHINESE_0;
                             }
                             else
                             {
-                                bool flag15 = text.EndsWith(").image.0]");
-                                if (flag15)
+                                if (text.EndsWith(").image.0]"))
                                 {
                                     pageType = TagPageObject.PAGE_TYPE.ETY_IMAGE_0;
                                 }
                                 else
                                 {
-                                    bool flag16 = text.EndsWith(").similar.0]");
-                                    if (flag16)
+                                    if (text.EndsWith(").similar.0]"))
                                     {
                                         pageType = TagPageObject.PAGE_TYPE.ETY_SIMILAR_0;
                                     }
                                     else
                                     {
-                                        bool flag17 = text.EndsWith(").meaning.1]");
-                                        if (flag17)
+                                        if (text.EndsWith(").meaning.1]"))
                                         {
                                             pageType = TagPageObject.PAGE_TYPE.ETY_MEANING_1;
                                         }
                                         else
                                         {
-                                            bool flag18 = text.EndsWith(").chinese.1]");
-                                            if (flag18)
+                                            if (text.EndsWith(").chinese.1]"))
                                             {
                                                 pageType = TagPageObject.PAGE_TYPE.ETY_CHINESE_1;
                                             }
                                             else
                                             {
-                                                bool flag19 = text.EndsWith(").image.1]");
-                                                if (flag19)
+                                                if (text.EndsWith(").image.1]"))
                                                 {
                                                     pageType = TagPageObject.PAGE_TYPE.ETY_IMAGE_1;
                                                 }
                                                 else
                                                 {
-                                                    bool flag20 = text.EndsWith(").similar.1]");
-                                                    if (flag20)
+                                                    if (text.EndsWith(").similar.1]"))
                                                     {
                                                         pageType = TagPageObject.PAGE_TYPE.ETY_SIMILAR_1;
                                                     }
                                                     else
                                                     {
-                                                        bool flag21 = text.EndsWith(").etymology last]");
-                                                        if (flag21)
+                                                        if (text.EndsWith(").etymology last]"))
                                                         {
                                                             pageType = TagPageObject.PAGE_TYPE.ETY_LAST;
                                                         }
@@ -308,25 +286,21 @@ public class TagPageObject : JEffectListener
                 while (enumerator.MoveNext())
                 {
                     Tag tag = enumerator.Current;
-                    bool flag22 = tag is TagConfig;
-                    if (!flag22)
+                    if (!(tag is TagConfig))
                     {
-                        bool flag23 = tag is TagText;
-                        if (flag23)
+                        if (tag is TagText)
                         {
                             // Layout depends on the order of the text tags. The counter numbers
                             // them 1, 2, 3, … in tag order, skipping other tag kinds, and each
                             // case picks an offset, colour and size by that number.
                             textTagObjectCnt++;
-                            TagPageObject.PAGE_TYPE pageType2 = pageType;
-                            switch (pageType2)
+                            switch (pageType)
                             {
                                 case TagPageObject.PAGE_TYPE.TEXT_BG:
                                     {
                                         // On basic pages the first text is drawn at size 30, the
                                         // second gets a red box, and any later ones are plain.
-                                        bool flag24 = textTagObjectCnt == 1;
-                                        if (flag24)
+                                        if (textTagObjectCnt == 1)
                                         {
                                             this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, default(Vector2), null, 30f, null, FontName.None);
                                         }
@@ -338,8 +312,7 @@ public class TagPageObject : JEffectListener
                                     }
                                 case TagPageObject.PAGE_TYPE.ETY_FIRST:
                                     {
-                                        bool flag25 = textTagObjectCnt == 1;
-                                        if (flag25)
+                                        if (textTagObjectCnt == 1)
                                         {
                                             // Saved here so the following etymology steps can
                                             // reuse it as their heading.
@@ -370,8 +343,7 @@ public class TagPageObject : JEffectListener
                                                     // so the left-hand meaning placement applies to
                                                     // ETY_MEANING_0 alone. Chinese and image pages use
                                                     // the upper-right placement.
-                                                    bool flag54 = pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_0;
-                                                    if (flag54)
+                                                    if (pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_0)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(-230f, -50f), "#f3eb96", 20f, null, FontName.None);
                                                     }
@@ -405,8 +377,7 @@ public class TagPageObject : JEffectListener
                                                 {
                                                     // pageType here is always ETY_SIMILAR_0, so the
                                                     // second branch is the one that runs.
-                                                    bool flag55 = pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_0;
-                                                    if (flag55)
+                                                    if (pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_0)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(-230f, -50f), "#f3eb96", 20f, null, FontName.None);
                                                     }
@@ -421,8 +392,7 @@ public class TagPageObject : JEffectListener
                                                     // From the fourth text on, the similar-word texts
                                                     // alternate by parity. Even numbers get offset x+180
                                                     // at size 28, odd numbers x+100 at size 24.
-                                                    bool flag56 = textTagObjectCnt % 2 == 0;
-                                                    if (flag56)
+                                                    if (textTagObjectCnt % 2 == 0)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(180f, 55f), "#7663e6", 28f, null, FontName.None);
                                                     }
@@ -458,8 +428,7 @@ public class TagPageObject : JEffectListener
                                                     // The *_1 pages mirror the *_0 layout. Texts 2 and 3
                                                     // sit on the right and 4 and 5 on the left, which is
                                                     // why x is negated.
-                                                    bool flag64 = pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_1;
-                                                    if (flag64)
+                                                    if (pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_1)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(230f, -50f), "#f3eb96", 20f, null, FontName.None);
                                                     }
@@ -499,8 +468,7 @@ public class TagPageObject : JEffectListener
                                                 {
                                                     // pageType here is always ETY_SIMILAR_1, so the
                                                     // second branch is the one that runs.
-                                                    bool flag65 = pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_1;
-                                                    if (flag65)
+                                                    if (pageType == TagPageObject.PAGE_TYPE.ETY_MEANING_1)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(230f, -50f), "#f3eb96", 20f, null, FontName.None);
                                                     }
@@ -512,8 +480,7 @@ public class TagPageObject : JEffectListener
                                                 }
                                             default:
                                                 {
-                                                    bool flag67 = textTagObjectCnt % 2 == 0;
-                                                    if (flag67)
+                                                    if (textTagObjectCnt % 2 == 0)
                                                     {
                                                         this.processingTagText2(tag as TagText, this.page.getName(), this.pageStartTime, TagTextObject.BG_TYPE.NONE, new Vector2(180f, 55f), "#7663e6", 28f, null, FontName.None);
                                                     }
@@ -562,111 +529,99 @@ public class TagPageObject : JEffectListener
                         }
                         else
                         {
-                            bool flag26 = tag is TagImage;
-                            if (flag26)
+                            if (tag is TagImage)
                             {
                                 imageTagObjectCnt++;
-                                TagImage tagImage2 = tag as TagImage;
+                                TagImage tagImage = tag as TagImage;
                                 // On the last etymology page, images are lifted by fixed offsets
                                 // according to their order. Image 1 and any image past 7 keep
                                 // their authored position. The third image turns the etymology
                                 // arrow on and the sixth turns it off.
-                                bool flag27 = pageType == TagPageObject.PAGE_TYPE.ETY_LAST;
-                                if (flag27)
+                                if (pageType == TagPageObject.PAGE_TYPE.ETY_LAST)
                                 {
                                     switch (imageTagObjectCnt)
                                     {
                                         case 2:
-                                            tagImage2.setRevisionPos(new Vector2(0f, 14f));
+                                            tagImage.setRevisionPos(new Vector2(0f, 14f));
                                             break;
                                         case 3:
-                                            tagImage2.setEtyArrow(true);
-                                            tagImage2.setRevisionPos(new Vector2(0f, 114f));
+                                            tagImage.setEtyArrow(true);
+                                            tagImage.setRevisionPos(new Vector2(0f, 114f));
                                             break;
                                         case 4:
-                                            tagImage2.setRevisionPos(new Vector2(0f, 88.2f));
+                                            tagImage.setRevisionPos(new Vector2(0f, 88.2f));
                                             break;
                                         case 5:
-                                            tagImage2.setRevisionPos(new Vector2(0f, 57.4f));
+                                            tagImage.setRevisionPos(new Vector2(0f, 57.4f));
                                             break;
                                         case 6:
-                                            tagImage2.setEtyArrow(false);
-                                            tagImage2.setRevisionPos(new Vector2(0f, 26.6f));
+                                            tagImage.setEtyArrow(false);
+                                            tagImage.setRevisionPos(new Vector2(0f, 26.6f));
                                             break;
                                         case 7:
-                                            tagImage2.setRevisionPos(new Vector2(0f, 26.6f));
+                                            tagImage.setRevisionPos(new Vector2(0f, 26.6f));
                                             break;
                                     }
                                 }
                                 else
                                 {
-                                    bool flag28 = pageType == TagPageObject.PAGE_TYPE.ETY_IMAGE_0 || pageType == TagPageObject.PAGE_TYPE.ETY_IMAGE_1;
-                                    if (flag28)
+                                    if (pageType == TagPageObject.PAGE_TYPE.ETY_IMAGE_0 || pageType == TagPageObject.PAGE_TYPE.ETY_IMAGE_1)
                                     {
                                         // On image steps, the third image is scaled to 64% of its
                                         // authored position and then shifted. For example, a
                                         // position of (100, 50) becomes (64, 32) and is then
                                         // offset by (230.4, 215.6).
-                                        bool flag29 = imageTagObjectCnt == 3;
-                                        if (flag29)
+                                        if (imageTagObjectCnt == 3)
                                         {
                                             // getPosition can be null, so scaling is skipped when
                                             // no position is set, while the offset is still
                                             // applied. The tag keeps the scaled position, so a
                                             // page loaded again (its offset already set) is not
                                             // scaled twice.
-                                            bool flag30 = tagImage2.getPosition() != null && tagImage2.getRevisionPos() == Vector2.zero;
-                                            if (flag30)
+                                            if (tagImage.getPosition() != null && tagImage.getRevisionPos() == Vector2.zero)
                                             {
-                                                tagImage2.setPosition(tagImage2.getPosition() * 0.64f);
+                                                tagImage.setPosition(tagImage.getPosition() * 0.64f);
                                             }
-                                            tagImage2.setRevisionPos(new Vector2(230.4f, 215.6f));
+                                            tagImage.setRevisionPos(new Vector2(230.4f, 215.6f));
                                         }
                                     }
                                 }
-                                TagImageObject tio = this.processingTagImage(tagImage2, this.page.getName(), this.pageStartTime);
+                                TagImageObject tio = this.processingTagImage(tagImage, this.page.getName(), this.pageStartTime);
                                 // Each recorder button role takes the first image that claims it.
                                 // An image whose role is already filled drops through to the next
                                 // checks, so a second "listen" image can still become, for
                                 // example, the start button if it also matches that role.
-                                bool flag31 = btnRecordListen == null && tio.IsExtensionRecordListen();
-                                if (flag31)
+                                if (btnRecordListen == null && tio.IsExtensionRecordListen())
                                 {
                                     btnRecordListen = tio;
                                 }
                                 else
                                 {
-                                    bool flag32 = btnRecordShadowing == null && tio.IsExtensionRecordShadowing();
-                                    if (flag32)
+                                    if (btnRecordShadowing == null && tio.IsExtensionRecordShadowing())
                                     {
                                         btnRecordShadowing = tio;
                                     }
                                     else
                                     {
-                                        bool flag33 = btnRecordStart == null && tio.IsExtensionRecordStart();
-                                        if (flag33)
+                                        if (btnRecordStart == null && tio.IsExtensionRecordStart())
                                         {
                                             btnRecordStart = tio;
                                         }
                                         else
                                         {
-                                            bool flag34 = btnRecordPlay == null && tio.IsExtensionRecordPlay();
-                                            if (flag34)
+                                            if (btnRecordPlay == null && tio.IsExtensionRecordPlay())
                                             {
                                                 btnRecordPlay = tio;
                                             }
                                             else
                                             {
-                                                bool flag35 = btnRecordSave == null && tio.IsExtensionRecordSave();
-                                                if (flag35)
+                                                if (btnRecordSave == null && tio.IsExtensionRecordSave())
                                                 {
                                                     btnRecordSave = tio;
-                                                    bool flag36 = tio.getTag() is TagImage;
-                                                    if (flag36)
+                                                    if (tio.getTag() is TagImage)
                                                     {
                                                         Extension extension = (tio.getTag() as TagImage).getExtension();
-                                                        bool flag37 = extension != null;
-                                                        if (flag37)
+                                                        if (extension != null)
                                                         {
                                                             // The save button's extension parameters 1 and 2
                                                             // hold the file names passed on to the recorder for
@@ -678,8 +633,7 @@ public class TagPageObject : JEffectListener
                                                 }
                                                 else
                                                 {
-                                                    bool flag38 = btnRecordFinal == null && tio.IsExtensionRecordFinal();
-                                                    if (flag38)
+                                                    if (btnRecordFinal == null && tio.IsExtensionRecordFinal())
                                                     {
                                                         btnRecordFinal = tio;
                                                     }
@@ -695,8 +649,7 @@ public class TagPageObject : JEffectListener
                                 // the object list in tag order. Config tags are skipped because
                                 // the constructor already handled them.
                                 TagObject to = TagObject.makeInstance(tag, this.page.getName(), this.pageStartTime);
-                                bool flag39 = to != null;
-                                if (flag39)
+                                if (to != null)
                                 {
                                     this.list.Add(to);
                                 }
@@ -707,22 +660,20 @@ public class TagPageObject : JEffectListener
             }
             // The recorder is built only when listen, start and play buttons all exist. Shadowing,
             // save and final are optional and may be passed as null.
-            bool flag40 = btnRecordListen != null && btnRecordStart != null && btnRecordPlay != null;
-            if (flag40)
+            if (btnRecordListen != null && btnRecordStart != null && btnRecordPlay != null)
             {
-                TagImage tagImage3 = btnRecordListen.getTagImage();
+                TagImage listenImage = btnRecordListen.getTagImage();
                 // Random.Range with int bounds excludes the upper bound, so one of the listen
                 // button's click sounds is picked at random. The recorder is created only after
                 // that clip loads, and not at all if loading yields null or the page was released
                 // meanwhile.
-                Scenegleton<ResManager>.Instance.getMediaPlayerFromDynamic(tagImage3.getClickMedia(UnityEngine.Random.Range(0, tagImage3.getClickMediaSize())), false, this.getName(), DateTime.Now, delegate (AudioClip mplayer)
+                Scenegleton<ResManager>.Instance.getMediaPlayerFromDynamic(listenImage.getClickMedia(UnityEngine.Random.Range(0, listenImage.getClickMediaSize())), false, this.getName(), DateTime.Now, delegate (AudioClip listenClip)
                 {
-                    bool flag41 = mplayer != null && this.list != null;
-                    if (flag41)
+                    if (listenClip != null && this.list != null)
                     {
                         // Created asynchronously under the learn screen, so audioRecorder stays
                         // null until the callback runs.
-                        this.audioRecorder = UnityEngine.Object.Instantiate<AudioRecorder>(Resources.Load<AudioRecorder>("prefabs/TagPlayers/AudioRecorder"), Screenton<ScreenLearn>.Instance.LearnObjects).Init(btnRecordListen, btnRecordShadowing, btnRecordStart, btnRecordPlay, btnRecordSave, btnRecordFinal, saveFileName, saveAllFileName, mplayer);
+                        this.audioRecorder = UnityEngine.Object.Instantiate<AudioRecorder>(Resources.Load<AudioRecorder>("prefabs/TagPlayers/AudioRecorder"), Screenton<ScreenLearn>.Instance.LearnObjects).Init(btnRecordListen, btnRecordShadowing, btnRecordStart, btnRecordPlay, btnRecordSave, btnRecordFinal, saveFileName, saveAllFileName, listenClip);
                     }
                 }
                 );
@@ -744,41 +695,34 @@ public class TagPageObject : JEffectListener
         int rightCnt = 0;
         int leftCnt = 0;
         Log.i("main", "resetPaging(" + targetGroup + ")");
-        bool flag = targetGroup == null;
-        if (flag)
+        if (targetGroup == null)
         {
             targetGroup = "group1";
         }
-        bool flag2 = this.page != null;
-        if (flag2)
+        if (this.page != null)
         {
             foreach (TagObject tagObject in this.list)
             {
-                bool flag3 = tagObject is TagImageObject && (tagObject as TagImageObject).isInGroup(targetGroup);
-                if (flag3)
+                if (tagObject is TagImageObject && (tagObject as TagImageObject).isInGroup(targetGroup))
                 {
-                    bool flag4 = tagObject.isOutsideRight();
-                    if (flag4)
+                    if (tagObject.isOutsideRight())
                     {
                         rightCnt++;
                     }
-                    bool flag5 = tagObject.isOutsideLeft();
-                    if (flag5)
+                    if (tagObject.isOutsideLeft())
                     {
                         leftCnt++;
                     }
                 }
             }
         }
-        TagObject nextObject = this.findTargetGroupObject("$PAGEID_PAGING_RIGHT$", targetGroup);
-        bool flag6 = nextObject != null;
-        if (flag6)
+        TagObject nextObject = this.findTargetGroupObject(Names.PAGEID_PAGING_RIGHT, targetGroup);
+        if (nextObject != null)
         {
             nextObject.gameObject.SetActive(rightCnt > 0);
         }
-        TagObject prevObject = this.findTargetGroupObject("$PAGEID_PAGING_LEFT$", targetGroup);
-        bool flag7 = prevObject != null;
-        if (flag7)
+        TagObject prevObject = this.findTargetGroupObject(Names.PAGEID_PAGING_LEFT, targetGroup);
+        if (prevObject != null)
         {
             prevObject.gameObject.SetActive(leftCnt > 0);
         }
@@ -786,22 +730,18 @@ public class TagPageObject : JEffectListener
 
     TagObject findEffectObject(string effectName, EffectType effect)
     {
-        bool flag = effect == null;
-        if (flag)
+        if (effect == null)
         {
             throw new ArgumentException("Effect is null");
         }
-        bool flag2 = this.list != null;
-        if (flag2)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
-                bool flag3 = tagObject is TagImageObject;
-                if (flag3)
+                if (tagObject is TagImageObject)
                 {
                     TagImageObject tio = tagObject as TagImageObject;
-                    bool flag4 = tio.hasEffect(effect);
-                    if (flag4)
+                    if (tio.hasEffect(effect))
                     {
                         return tio;
                     }
@@ -813,23 +753,19 @@ public class TagPageObject : JEffectListener
 
     TagObject findTargetGroupObject(string pageid, string targetGroup)
     {
-        bool flag = targetGroup == null;
-        if (flag)
+        if (targetGroup == null)
         {
             throw new ArgumentException("GroupName is null");
         }
-        bool flag2 = this.list != null;
-        if (flag2)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
-                bool flag3 = tagObject is TagImageObject;
-                if (flag3)
+                if (tagObject is TagImageObject)
                 {
                     TagImageObject tio = tagObject as TagImageObject;
                     NextPage nextPage = (tio.tagImage != null) ? tio.tagImage.getClickPage() : null;
-                    bool flag4 = nextPage != null && nextPage.isTargetGroup(pageid, targetGroup);
-                    if (flag4)
+                    if (nextPage != null && nextPage.isTargetGroup(pageid, targetGroup))
                     {
                         return tio;
                     }
@@ -852,58 +788,51 @@ public class TagPageObject : JEffectListener
 			groupName = "group1";
 		}
 		List<TagObject> movingList = new List<TagObject>();
-		bool flag = this.page != null;
-		if (flag)
+		if (this.page != null)
 		{
 			foreach (TagObject tagObject in this.list)
 			{
-				bool flag2 = tagObject is TagImageObject && (tagObject as TagImageObject).isInGroup(groupName);
-				if (flag2)
+				if (tagObject is TagImageObject && (tagObject as TagImageObject).isInGroup(groupName))
 				{
 					movingList.Add(tagObject);
 				}
 			}
 		}
 		bool isFirst = true;
-		foreach (TagObject tagObject2 in movingList)
+		foreach (TagObject tagObject in movingList)
 		{
-			float targetX = Util.GetX(tagObject2.transform);
-			float targetY = Util.GetY(tagObject2.transform);
-			bool flag3 = pagingDirection == PagingDirection.RIGHT;
-			if (flag3)
+			float targetX = Util.GetX(tagObject.transform);
+			float targetY = Util.GetY(tagObject.transform);
+			if (pagingDirection == PagingDirection.RIGHT)
 			{
-				targetX = Util.GetX(tagObject2.transform) - AppConfig.getScreenWidth();
+				targetX = Util.GetX(tagObject.transform) - AppConfig.getScreenWidth();
 			}
 			else
 			{
-				bool flag4 = pagingDirection == PagingDirection.LEFT;
-				if (flag4)
+				if (pagingDirection == PagingDirection.LEFT)
 				{
-					targetX = Util.GetX(tagObject2.transform) + AppConfig.getScreenWidth();
+					targetX = Util.GetX(tagObject.transform) + AppConfig.getScreenWidth();
 				}
 				else
 				{
-					bool flag5 = pagingDirection == PagingDirection.UP;
-					if (flag5)
+					if (pagingDirection == PagingDirection.UP)
 					{
-						targetY = Util.GetY(tagObject2.transform) + AppConfig.getScreenHeight();
+						targetY = Util.GetY(tagObject.transform) + AppConfig.getScreenHeight();
 					}
 					else
 					{
-						bool flag6 = pagingDirection == PagingDirection.DOWN;
-						if (flag6)
+						if (pagingDirection == PagingDirection.DOWN)
 						{
-							targetY = Util.GetY(tagObject2.transform) - AppConfig.getScreenHeight();
+							targetY = Util.GetY(tagObject.transform) - AppConfig.getScreenHeight();
 						}
 					}
 				}
 			}
 			// Each effect lasts 0.15 seconds.
-			PagingEffect pagingEffect = Singleton<EffectManager>.Instance.AddEffect<PagingEffect>(tagObject2.gameObject).Init("PagingEffect_" + tagObject2.getLabel(), targetX, targetY, 0.15f);
+			PagingEffect pagingEffect = Singleton<EffectManager>.Instance.AddEffect<PagingEffect>(tagObject.gameObject).Init("PagingEffect_" + tagObject.getLabel(), targetX, targetY, 0.15f);
 			// Only the first effect gets this listener, so onEffectStop and the arrow refresh run
 			// once per paging, not once per moved item.
-			bool flag7 = !isFirst;
-			if (!flag7)
+			if (isFirst)
 			{
 				pagingEffect.withListener(this);
 				isFirst = false;
@@ -921,8 +850,7 @@ public class TagPageObject : JEffectListener
                 while (enumerator.MoveNext())
                 {
                     TagObject to = enumerator.Current;
-                    bool flag2 = to is TagAutoNextPageObject;
-                    if (flag2)
+                    if (to is TagAutoNextPageObject)
                     {
                         UnityEngine.Object.Destroy(to.gameObject);
                         deleting_list.Add(to);
@@ -950,17 +878,15 @@ public class TagPageObject : JEffectListener
             {
                 tagObject.cleanBindList();
             }
-            foreach (TagObject tagObject2 in this.list)
+            foreach (TagObject tagObject in this.list)
             {
-                string id = tagObject2.pickBindID();
-                bool flag2 = id != null;
-                if (flag2)
+                string id = tagObject.pickBindID();
+                if (id != null)
                 {
                     TagObject parent = this.findByID(id);
-                    bool flag3 = parent != null;
-                    if (flag3)
+                    if (parent != null)
                     {
-                        parent.addToBindList(tagObject2);
+                        parent.addToBindList(tagObject);
                     }
                 }
             }
@@ -973,22 +899,19 @@ public class TagPageObject : JEffectListener
     /// </summary>
     public TagObject findByID(string id)
     {
-        bool flag = id == null;
         TagObject result;
-        if (flag)
+        if (id == null)
         {
             result = null;
         }
         else
         {
-            bool flag2 = this.list != null;
-            if (flag2)
+            if (this.list != null)
             {
                 foreach (TagObject tagObject in this.list)
                 {
                     string tid = tagObject.pickID();
-                    bool flag3 = tid != null && tid.Equals(id);
-                    if (flag3)
+                    if (tid != null && tid.Equals(id))
                     {
                         return tagObject;
                     }
@@ -1011,26 +934,23 @@ public class TagPageObject : JEffectListener
         {
             foreach (TagObject tagObject in list)
             {
-                bool flag2 = tagObject.pickLayer() == layer;
-                if (flag2)
+                if (tagObject.pickLayer() == layer)
                 {
                     resultList.Add(tagObject);
                 }
             }
             // Stops early once every object has been placed, so pages that use only low layers
             // skip the remaining layers.
-            bool flag = resultList.Count == list.Count;
-            if (flag)
+            if (resultList.Count == list.Count)
             {
                 break;
             }
         }
-        foreach (TagObject tagObject2 in list)
+        foreach (TagObject tagObject in list)
         {
-            bool flag3 = !resultList.Contains(tagObject2);
-            if (flag3)
+            if (!resultList.Contains(tagObject))
             {
-                resultList.Add(tagObject2);
+                resultList.Add(tagObject);
             }
         }
         return resultList;
@@ -1045,8 +965,7 @@ public class TagPageObject : JEffectListener
             string text = StringUtils.SetColorTag(tagText.getText(), '^', (colorTag == null) ? tagText.getFont_Color2() : colorTag);
             // The font is overridden only when the tag already names a font and a non-default font
             // was requested.
-            bool flag2 = tagText.getFont() != null && tagText.getFont().getFontName() != FontName.None && fontName != FontName.None;
-            if (flag2)
+            if (tagText.getFont() != null && tagText.getFont().getFontName() != FontName.None && fontName != FontName.None)
             {
                 tagText.getFont().setFontName(fontName);
             }
@@ -1055,7 +974,7 @@ public class TagPageObject : JEffectListener
             // revisionPos is added after converting the authored position to real coordinates, so
             // offsets are in screen units. A fontColor of null falls back to the tag's colour,
             // then to white. A fontSize of 0 is passed through unchanged.
-            TagTextObject tto = TagObject.MakeTagObject<TagTextObject>().Init(tagText.clone(text.ToString().Trim()) as TagText, pageName, pageStartTime, new float?(posX + revisionPos.x), new float?(posY + revisionPos.y), JColor.get((fontColor == null) ? tagText.getFont_Color() : fontColor, JColor.WHITE), 0, fontSize, textBG);
+            TagTextObject tto = TagObject.MakeTagObject<TagTextObject>().Init(tagText.clone(text.Trim()) as TagText, pageName, pageStartTime, posX + revisionPos.x, posY + revisionPos.y, JColor.get((fontColor == null) ? tagText.getFont_Color() : fontColor, JColor.WHITE), 0, fontSize, textBG);
             this.list.Add(tto);
             Log.d("debug", "processTagText end <<< ");
         }
@@ -1082,17 +1001,15 @@ public class TagPageObject : JEffectListener
     /// Only auto-pile pages merge. Their objects, except config, join this page marked as type 1,
     /// and the title becomes "this &amp; other".
     /// </summary>
-    public void @add(TagPageObject pageObject)
+    public void add(TagPageObject pageObject)
     {
         lock (this.lockObject)
         {
-            bool flag2 = pageObject.isAutoPile() && pageObject.list != null;
-            if (flag2)
+            if (pageObject.isAutoPile() && pageObject.list != null)
             {
                 foreach (TagObject tagObject in pageObject.list)
                 {
-                    bool flag3 = !(tagObject is TagConfigObject);
-                    if (flag3)
+                    if (!(tagObject is TagConfigObject))
                     {
                         this.list.Add(tagObject);
                         tagObject.setType(1);
@@ -1106,12 +1023,11 @@ public class TagPageObject : JEffectListener
     /// <summary>
     /// Objects carried over from another page are marked as type 2.
     /// </summary>
-    public void @add(TagObject tagObject)
+    public void add(TagObject tagObject)
     {
         lock (this.lockObject)
         {
-            bool flag2 = this.list != null;
-            if (flag2)
+            if (this.list != null)
             {
                 this.list.Add(tagObject);
                 tagObject.setType(2);
@@ -1123,33 +1039,29 @@ public class TagPageObject : JEffectListener
     /// Removes every object with this ID, not just the first. The objects leave the list before
     /// they are stopped and released. An empty or null ID returns false.
     /// </summary>
-    public bool @remove(string id)
+    public bool remove(string id)
     {
         lock (this.lockObject)
         {
-            bool flag2 = string.IsNullOrEmpty(id);
             bool result;
-            if (flag2)
+            if (string.IsNullOrEmpty(id))
             {
                 result = false;
             }
             else
             {
                 List<TagObject> deleting_list = new List<TagObject>(3);
-                bool flag3 = this.list != null;
-                if (flag3)
+                if (this.list != null)
                 {
                     foreach (TagObject to in this.list)
                     {
                         string tid = to.pickID();
-                        bool flag4 = tid != null && tid.Equals(id);
-                        if (flag4)
+                        if (tid != null && tid.Equals(id))
                         {
                             deleting_list.Add(to);
                         }
                     }
-                    bool flag5 = deleting_list.Count > 0;
-                    if (flag5)
+                    if (deleting_list.Count > 0)
                     {
                         this.list.RemoveAll((TagObject l) =>
                         {
@@ -1161,8 +1073,7 @@ public class TagPageObject : JEffectListener
                             tagObject.stopPlayer();
                             tagObject.release();
                         }
-                        result = true;
-                        return result;
+                        return true;
                     }
                 }
                 result = false;
@@ -1186,15 +1097,13 @@ public class TagPageObject : JEffectListener
     /// </summary>
     private bool isInExceptionList(TagObject tagObject, List<Tag> exceptionList)
     {
-        bool flag = tagObject == null || exceptionList == null;
-        if (flag)
+        if (tagObject == null || exceptionList == null)
         {
             return false;
         }
         foreach (Tag tag in exceptionList)
         {
-            bool flag2 = tag is TagSound && (tag as TagSound).hasSameUrls(tagObject.getTag());
-            if (flag2)
+            if (tag is TagSound && (tag as TagSound).hasSameUrls(tagObject.getTag()))
             {
                 return true;
             }
@@ -1211,18 +1120,15 @@ public class TagPageObject : JEffectListener
     {
         lock (this.lockObject)
         {
-            bool flag2 = exceptionList != null && exceptionList.Count > 0;
-            if (flag2)
+            if (exceptionList != null && exceptionList.Count > 0)
             {
-                Log.e("TagPageObj", "exceptonList=" + exceptionList);
+                Log.e(TAG, "exceptonList=" + exceptionList);
             }
-            bool flag3 = this.list != null;
-            if (flag3)
+            if (this.list != null)
             {
                 foreach (TagObject tagObject in this.list)
                 {
-                    bool flag4 = tagObject != null && !this.isInExceptionList(tagObject, exceptionList);
-                    if (flag4)
+                    if (tagObject != null && !this.isInExceptionList(tagObject, exceptionList))
                     {
                         tagObject.release();
                     }
@@ -1231,8 +1137,7 @@ public class TagPageObject : JEffectListener
             }
             this.list = null;
             this.configObject = null;
-            bool flag5 = this.audioRecorder != null;
-            if (flag5)
+            if (this.audioRecorder != null)
             {
                 UnityEngine.Object.Destroy(this.audioRecorder.gameObject);
                 this.audioRecorder = null;
@@ -1242,13 +1147,11 @@ public class TagPageObject : JEffectListener
 
     public bool isValidPath()
     {
-        bool flag = this.list != null;
-        if (flag)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
-                bool flag2 = !tagObject.isValidPath();
-                if (flag2)
+                if (!tagObject.isValidPath())
                 {
                     return false;
                 }
@@ -1259,8 +1162,7 @@ public class TagPageObject : JEffectListener
 
     public void printDebugInformation()
     {
-        bool flag = this.list != null;
-        if (flag)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
@@ -1271,17 +1173,14 @@ public class TagPageObject : JEffectListener
 
     public override string ToString()
     {
-        string text = "[";
-        TagPage tagPage = this.page;
-        return text + ((tagPage != null) ? tagPage.ToString() : null) + "] tagObject.cnt=" + this.list.Count.ToString();
+        return "[" + ((this.page != null) ? this.page.ToString() : null) + "] tagObject.cnt=" + this.list.Count.ToString();
     }
 
     public void clear()
     {
         lock (this.lockObject)
         {
-            bool flag2 = this.list != null;
-            if (flag2)
+            if (this.list != null)
             {
                 this.list.Clear();
             }
@@ -1296,13 +1195,11 @@ public class TagPageObject : JEffectListener
     {
         try
         {
-            bool flag = this.list != null;
-            if (flag)
+            if (this.list != null)
             {
                 foreach (TagObject tagObject in this.list)
                 {
-                    bool flag2 = tagObject != null;
-                    if (flag2)
+                    if (tagObject != null)
                     {
                         tagObject.pausePlayer();
                     }
@@ -1333,8 +1230,7 @@ public class TagPageObject : JEffectListener
 
     public bool onKeyProcessing(bool push, int x, int y)
     {
-        bool rec = false;
-        return rec;
+        return false;
     }
 
 
@@ -1365,9 +1261,8 @@ public class TagPageObject : JEffectListener
 
     public int getStringWidth(string text, int fontsize)
     {
-        Rect rect = bounds;
-        fontsize = (int)TagObject.getRealFontSize((float)fontsize);
-        return (int)rect.width;
+        fontsize = (int)TagObject.getRealFontSize(fontsize);
+        return (int)bounds.width;
     }
 
     /// <summary>
@@ -1377,8 +1272,7 @@ public class TagPageObject : JEffectListener
     {
         for (int i = 0; i < text.Length; i++)
         {
-            bool flag = text[i] != ' ';
-            if (flag)
+            if (text[i] != ' ')
             {
                 return this.getStringWidth(text.Substring(0, i), fontsize);
             }
@@ -1393,8 +1287,7 @@ public class TagPageObject : JEffectListener
     {
         for (int i = text.Length - 1; i >= 0; i--)
         {
-            bool flag = text[i] != ' ';
-            if (flag)
+            if (text[i] != ' ')
             {
                 return this.getStringWidth(text.Substring(i + 1), fontsize);
             }
@@ -1405,8 +1298,7 @@ public class TagPageObject : JEffectListener
     public bool onEffectStop(JEffect effect, string command)
     {
         Log.d("main", "effect Done!! - " + effect + ", command=" + command);
-        bool flag = effect is PagingEffect;
-        if (flag)
+        if (effect is PagingEffect)
         {
             // Arrow visibility is recomputed only after a paging effect finishes, when the items
             // have reached their new positions.
@@ -1417,8 +1309,7 @@ public class TagPageObject : JEffectListener
 
     public void onAppear(NextPageInfo nextPageInfo)
     {
-        bool flag = this.list != null;
-        if (flag)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
@@ -1433,17 +1324,14 @@ public class TagPageObject : JEffectListener
     /// </summary>
     public void onDisapear(NextPageInfo nextPageInfo, TagPageObject newPageObject)
     {
-        bool flag = this.list != null;
-        if (flag)
+        if (this.list != null)
         {
             foreach (TagObject tagObject in this.list)
             {
-                bool flag2 = tagObject != null && tagObject.isFloating() && tagObject.isValidType();
-                if (flag2)
+                if (tagObject != null && tagObject.isFloating() && tagObject.isValidType())
                 {
                     tagObject.onDisapear(nextPageInfo);
-                    bool flag3 = newPageObject != null;
-                    if (flag3)
+                    if (newPageObject != null)
                     {
                         newPageObject.add(tagObject);
                     }
