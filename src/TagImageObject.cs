@@ -307,9 +307,9 @@ public class TagImageObject : TagObject, JEffectListener
                 //　ety_first
                 case "first":
                     revision = tagImage.getRevisionPos();
-                    Vector3 pos00 = Image.rectTransform.localPosition;
-                    pos00.y += 135;
-                    Image.rectTransform.localPosition = pos00;
+                    Vector3 firstPos = Image.rectTransform.localPosition;
+                    firstPos.y += 135;
+                    Image.rectTransform.localPosition = firstPos;
                     break;
                 //　ety_left
                 case "left":
@@ -325,9 +325,9 @@ public class TagImageObject : TagObject, JEffectListener
                     etymology_front.texture = Resources.Load<Texture2D>("sys_images/etymology_front");
                     etymology_front.rectTransform.sizeDelta = new Vector2(884, 270);
                     etymology_front.rectTransform.localPosition = new Vector3(0, -363);
-                    Vector3 pos11 = Image.rectTransform.localPosition;
-                    pos11.y += 240;
-                    Image.rectTransform.localPosition = pos11;
+                    Vector3 leftPos = Image.rectTransform.localPosition;
+                    leftPos.y += 240;
+                    Image.rectTransform.localPosition = leftPos;
                     revision = tagImage.getRevisionPos();
                     break;
                 //　ety_right
@@ -344,9 +344,9 @@ public class TagImageObject : TagObject, JEffectListener
                     etymology_frontr.texture = Resources.Load<Texture2D>("sys_images/etymology_front");
                     etymology_frontr.rectTransform.sizeDelta = new Vector2(884, 270);
                     etymology_frontr.rectTransform.localPosition = new Vector3(0, -363);
-                    Vector3 pos22 = Image.rectTransform.localPosition;
-                    pos22.y += 240;
-                    Image.rectTransform.localPosition = pos22;
+                    Vector3 rightPos = Image.rectTransform.localPosition;
+                    rightPos.y += 240;
+                    Image.rectTransform.localPosition = rightPos;
 
                     revision = tagImage.getRevisionPos();
                     break;
@@ -575,8 +575,8 @@ public class TagImageObject : TagObject, JEffectListener
             int width = (int)(Image.rectTransform.sizeDelta.x * transform.localScale.x + (int)getRealBorder(tagImage.getBorder()));
             int height = (int)(Image.rectTransform.sizeDelta.y * transform.localScale.y + (int)getRealBorder(tagImage.getBorder()));
             Util.SetScaleXY(White.transform,
-                width / (float)(White.rectTransform.sizeDelta.x) / transform.localScale.x,
-                height / (float)(White.rectTransform.sizeDelta.y) / transform.localScale.y);
+                width / White.rectTransform.sizeDelta.x / transform.localScale.x,
+                height / White.rectTransform.sizeDelta.y / transform.localScale.y);
         }
         // A tag with four or more image paths starts animationIdx at 0. Otherwise it stays at -1.
         if (tagImage.getImagePaths().Count >= 4)
@@ -650,28 +650,28 @@ public class TagImageObject : TagObject, JEffectListener
                         SignedFloat from_posY = SignedFloat.parse(effect.getParam(2));
                         SignedFloat scalex = SignedFloat.parse(effect.getParam(3));
                         SignedFloat scaley = SignedFloat.parse(effect.getParam(4));
-                        int speed2 = StringUtils.parseInt(effect.getParam(5), 1);
+                        int speed = StringUtils.parseInt(effect.getParam(5), 1);
                         // As with move_from, the offsets and the scales must all parse, or nothing
                         // is moved.
                         if (from_posX != null && from_posY != null && scalex != null && scaley != null)
                         {
                             float startx = from_posX.caculate(Util.GetX(transform));
                             float starty = from_posY.caculate(Util.GetY(transform));
-                            float scalex2 = scalex.caculate(transform.localScale.x);
-                            float scaley2 = scaley.caculate(transform.localScale.y);
-                            float endx_1 = Util.GetX(transform);
-                            float endy_1 = Util.GetY(transform);
+                            float scale_startx = scalex.caculate(transform.localScale.x);
+                            float scale_starty = scaley.caculate(transform.localScale.y);
+                            float endx = Util.GetX(transform);
+                            float endy = Util.GetY(transform);
                             float scale_endx = transform.localScale.x;
                             float scale_endy = transform.localScale.y;
                             Util.SetLocalPosition(transform, startx, starty);
-                            Util.SetScaleXY(transform, scalex2, scaley2);
+                            Util.SetScaleXY(transform, scale_startx, scale_starty);
                             print("zoom_move_from.from_X=" + from_posX);
                             print("zoom_move_from.from_Y=" + from_posY);
                             print("zoom_move_from.getX()=" + Util.GetX(transform));
                             print("zoom_move_from.getY()=" + Util.GetY(transform));
                             print("zoom_move_from.getScalex()=" + transform.localScale.x);
                             print("zoom_move_from.getScaley()=" + transform.localScale.y);
-                            Singleton<EffectManager>.Instance.AddEffect<ZoomMoveEffect>(gameObject).Init("zoom_move_from", endx_1, endy_1, scale_endx, scale_endy, speed2);
+                            Singleton<EffectManager>.Instance.AddEffect<ZoomMoveEffect>(gameObject).Init("zoom_move_from", endx, endy, scale_endx, scale_endy, speed);
 
                         }
                     }
@@ -702,8 +702,7 @@ public class TagImageObject : TagObject, JEffectListener
             Selectable select;
             if (isToggle)
             {
-                Toggle tt = gameObject.AddComponent<Toggle>();
-                select = tt;
+                select = gameObject.AddComponent<Toggle>();
             }
             else
             {
@@ -781,10 +780,10 @@ public class TagImageObject : TagObject, JEffectListener
                     if (myIdx < lastClickPageIdx && tagObjects[lastClickPageIdx].gameObject.activeSelf)
                     {
                         soundSetted = true;
-                        int findTagSoundObj = tagObjects.FindIndex(myIdx + 1,tagObj => tagObj is TagSoundObject);
-                        if (findTagSoundObj != -1)
+                        int soundObjIdx = tagObjects.FindIndex(myIdx + 1,tagObj => tagObj is TagSoundObject);
+                        if (soundObjIdx != -1)
                         {
-                            audioSource = tagObjects[findTagSoundObj].GetComponent<AudioSource>();
+                            audioSource = tagObjects[soundObjIdx].GetComponent<AudioSource>();
                         }
                     }
                 }
@@ -990,7 +989,7 @@ public class TagImageObject : TagObject, JEffectListener
             int size = tagImage.getClickMediaSize();
             if (size > 0)
             {
-                if (tagImage.getClickMedia(0) == "TRANSLATION" && size >= 3)
+                if (tagImage.getClickMedia(0) == AppTagWriterConf.TRANSLATION && size >= 3)
                 {
                     mediaIdx = 1;
                 }
@@ -1019,15 +1018,15 @@ public class TagImageObject : TagObject, JEffectListener
                 {
                     mplayer.clip = null;
                 }
-                Scenegleton<ResManager>.Instance.getMediaPlayerFromDynamic(tagImage.getClickMedia(mediaIdx), true, pageName, DateTime.Now, (AudioClip mplayer) =>
+                Scenegleton<ResManager>.Instance.getMediaPlayerFromDynamic(tagImage.getClickMedia(mediaIdx), true, pageName, DateTime.Now, (AudioClip clip) =>
                 {
-                    if (mplayer != null)
+                    if (clip != null)
                     {
                         if (this.mplayer == null)
                         {
                             this.mplayer = gameObject.AddComponent<AudioSource>();
                         }
-                        this.mplayer.clip = mplayer;
+                        this.mplayer.clip = clip;
                         play(this.mplayer, tagImage.getClickMedia(mediaIdx));
                     }
                 });
@@ -1142,18 +1141,16 @@ public class TagImageObject : TagObject, JEffectListener
                 clickable
                 )
             {
-                Msgbox msgbox = tagImage.getMsgbox();
-
-                if (tagImage.getClickMediaSize() >= 3 && tagImage.getClickMedia(0) == "TRANSLATION")
+                if (tagImage.getClickMediaSize() >= 3 && tagImage.getClickMedia(0) == AppTagWriterConf.TRANSLATION)
                 {
                     // The overlay is built only once. translated is never reset here, so later
                     // clicks do nothing.
                     if (!translated)
                     {
                         translated = true;
-                        var toggles = Screenton<ScreenLearn>.Instance.LearnObjects.GetComponentsInChildren<TagImageObject>();
+                        var imageObjects = Screenton<ScreenLearn>.Instance.LearnObjects.GetComponentsInChildren<TagImageObject>();
 
-                        var toggled = System.Array.FindAll<TagImageObject>(toggles, (obj) =>
+                        var sideButtons = System.Array.FindAll<TagImageObject>(imageObjects, (obj) =>
                         {
                             return obj.Image.sprite != null && (obj.Image.sprite.name == "leftbutton" || obj.Image.sprite.name == "rightbutton");
                         });
@@ -1162,15 +1159,15 @@ public class TagImageObject : TagObject, JEffectListener
                             .withPosition(new Position(500, 500, 1000, 200, true)), pageName, DateTime.Now).gameObject);
 
                         var text = TagObject.makeInstance(new TagText(StringUtils.SetColorTag(tagImage.getClickMedia(2), '^', "#7663e6")).withPosition(500, 500).withAlign(Halign.CENTER)
-                            .withFont(60).addEffect(EffectType.FLOATING), pageName, DateTime.Now);
+                            .withFont(AppTagWriterConf.SIZE_TRANSLATION).addEffect(EffectType.FLOATING), pageName, DateTime.Now);
                         Screenton<ScreenLearn>.Instance.TransObjects.Add(text.gameObject);
-                        (text as TagTextObject).Label.color = UnityEngine.Color.white;
+                        text.Label.color = UnityEngine.Color.white;
 
                         // The left and right buttons are raised above the new overlay, so they can
                         // still be clicked.
-                        for (int i = 0; i < toggled.Length; i++)
+                        for (int i = 0; i < sideButtons.Length; i++)
                         {
-                            toggled[i].transform.SetAsLastSibling();
+                            sideButtons[i].transform.SetAsLastSibling();
                         }
                     }
                 }
