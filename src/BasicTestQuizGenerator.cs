@@ -18,7 +18,7 @@ public class BasicTestQuizGenerator : DataGenerator
     /// </summary>
     private const int WRONG_CNT = 3;
     private QuizItem answerXY;
-    private QuizItem[] wrongXY = new QuizItem[3];
+    private QuizItem[] wrongXY = new QuizItem[WRONG_CNT];
 
     public BasicTestQuizGenerator(TagWriterOptions options, BasicWord word, int roundnum) : base()
     {
@@ -67,7 +67,7 @@ public class BasicTestQuizGenerator : DataGenerator
         int wcnt = word.getWrongCnt(isKorean);
         if (wcnt > 0)
         {
-            for (int i = 0; i < wcnt && i < 3; i++)
+            for (int i = 0; i < wcnt && i < WRONG_CNT; i++)
             {
                 if (setanswer == false)
                 {
@@ -94,10 +94,10 @@ public class BasicTestQuizGenerator : DataGenerator
         Boolean setanswer = false;
         int xyindex = 0;
 
-        int wcnt = Math.Min(word.getWrongCnt(isKorean), 3);
+        int wcnt = Math.Min(word.getWrongCnt(isKorean), WRONG_CNT);
         if (wcnt > 0)
         {
-            for (int i = 0; i < wcnt && i < 3; i++)
+            for (int i = 0; i < wcnt && i < WRONG_CNT; i++)
             {
                 if (setanswer == false && rightindex == i)
                 {
@@ -146,10 +146,9 @@ public class BasicTestQuizGenerator : DataGenerator
 
     private TagPage getQuestionGen()
     {
-        String next_page = "$PAGEID_NEXT_SYMBOL$";
         TagPage mainPage = new TagPage(getPageid());
         // A word already marked "pass" is skipped straight to the next script.
-        mainPage.setAutoPassPage(next_page, new Condition(AppTagWriterConf.getEntryTestPassVar(entry, entryidx.Value), ConditionSign.EQUALS, "pass"));
+        mainPage.setAutoPassPage("$PAGEID_NEXT_SYMBOL$", new Condition(AppTagWriterConf.getEntryTestPassVar(entry, entryidx.Value), ConditionSign.EQUALS, "pass"));
 
         //Dorlebex_BG
         mainPage.addAll(AppTagWriterConf.getLogoAndBar("Basic Test " + (roundnum == 1 ? "1st Round" : "2nd Round")));
@@ -219,8 +218,7 @@ public class BasicTestQuizGenerator : DataGenerator
         // choosing the first wrong page.
         if (options.IsAutomation())
         {
-            int rndInit = options.nextSeq();
-            bool isRight = rndInit % 2 == 0;
+            bool isRight = options.nextSeq() % 2 == 0;
             int delayTime = (int)(1000 * options.getShortRate());
             mainPage.add(new TagSound(isRight ? "sys_audios/effect_correct.mp3" : "sys_audios/effect_incorrect.mp3").withDelay(delayTime));
             mainPage.add(new TagAutoNextPage(isRight ? getPageidCorrect() : getPageidIncorrect(0), delayTime));
@@ -266,7 +264,7 @@ public class BasicTestQuizGenerator : DataGenerator
             TagPage mainPage = new TagPage(getPageidIncorrect(i));
             string incorrect_page = getPageidIncorrect2(i);
             mainPage.setAutoPile(true);
-            mainPage.addAutoNextPage(incorrect_page, (int)(500 * options.getShortRate()));
+            mainPage.addAutoNextPage(incorrect_page, (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT1 * options.getShortRate()));
 
             // Counts wrong tries per word and clears any earlier pass so the word comes back in
             // the next round.
@@ -293,7 +291,7 @@ public class BasicTestQuizGenerator : DataGenerator
             TagPage mainPage2 = new TagPage(incorrect_page);
             mainPage2.setAutoPile(true);
 
-            mainPage2.addAutoNextPage("$PAGEID_NEXT_SYMBOL$", (int)(1500 * options.getShortRate()));
+            mainPage2.addAutoNextPage("$PAGEID_NEXT_SYMBOL$", (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT2 * options.getShortRate()));
 
             TagImage quiz_item2 = new TagImage("sys_images/quiz_answer.png");
             quiz_item2.setClickable(getClickableVar(), ConditionSign.EQUALS, "true");

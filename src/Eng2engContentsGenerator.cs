@@ -194,7 +194,7 @@ public class Eng2engContentsGenerator : DataGenerator {
             // A single line sits at y = 900; more lines start at 930 and are moved up by 70 px for
             // each extra line.
             if( use_bfont.Count==1 ){
-                var loop = 900 - (use_bfont.Count-1)*70;
+                var firstLineY = 900 - (use_bfont.Count-1)*70;
                 for(int i=0;i<use_bfont.Count;i++){
                     var bfont_obj = use_bfont[i];
                     var snt_str = bfont_obj.getStringTrim();
@@ -205,7 +205,7 @@ public class Eng2engContentsGenerator : DataGenerator {
                     }
                     TagText text = new TagText( StringUtils.SetColorTag(snt_str,'^',"#f3eb96") )
                     .addEffect(EffectType.FLOATING)
-                    .withPosition(500, loop+i*70 )
+                    .withPosition(500, firstLineY+i*70 )
                     .withFont(50,
                         ColorUtility.ToHtmlStringRGB(bfont_obj.getJColor() ),
                         ColorUtility.ToHtmlStringRGB(bfont_obj.getJColor() ),
@@ -216,7 +216,7 @@ public class Eng2engContentsGenerator : DataGenerator {
                 }
 
             }else{
-                var loop = 930 - (use_bfont.Count-1)*70;
+                var firstLineY = 930 - (use_bfont.Count-1)*70;
                 for(int i=0;i<use_bfont.Count;i++){
                     var bfont_obj = use_bfont[i];
                     var snt_str = bfont_obj.getStringTrim();
@@ -225,7 +225,7 @@ public class Eng2engContentsGenerator : DataGenerator {
                     }
                     TagText text = new TagText( StringUtils.SetColorTag(snt_str,'^',"#f3eb96") )
                     .addEffect(EffectType.FLOATING)
-                    .withPosition(500, loop+i*70 )
+                    .withPosition(500, firstLineY+i*70 )
                     .withFont(50,
                         ColorUtility.ToHtmlStringRGB(bfont_obj.getJColor() ),
                         ColorUtility.ToHtmlStringRGB(bfont_obj.getJColor() ),

@@ -19,15 +19,15 @@ public class ErrorGenerator : DataGenerator {
         this.subtitle=subtitle;
     }
     public override string toGenInternal(){
-        TagPage step1_page = new TagPage("error");
+        TagPage page = new TagPage("error");
         //###### 部品ページ
-        step1_page.add(new TagImage(
+        page.add(new TagImage(
             new string[]{
                 "sys_images/noimage.png"
             }
         ).withAlign(Halign.RIGHT,Valign.MIDDLE).withPosition(280,300));
         //###### 部品ページ
-        step1_page.add(new TagText(
+        page.add(new TagText(
             title
         )
         .withAlign(Halign.LEFT)
@@ -37,20 +37,20 @@ public class ErrorGenerator : DataGenerator {
         var lines = StringCutter.cutInHalfIfLong(subtitle,45);
         for(int i=0;i<lines.Count;i++){
             var line = lines[i];
-            step1_page.add(new TagText(
+            page.add(new TagText(
                 line
             )
             .withPosition(500,500+100*i)
             .withFont(60,"gray"));
         }
         //###### 部品ページ
-        step1_page.add(new TagImage(
+        page.add(new TagImage(
             new string[]{
                 "sys_images/okbutton.png"
             }
         ).withClickPage("$back").withPosition(500,800));
 
-        return new TagWriter(step1_page).toGen();
+        return new TagWriter(page).toGen();
 
     }
 }

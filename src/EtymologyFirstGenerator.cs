@@ -70,7 +70,7 @@ public class EtymologyFirstGenerator : DataGenerator {
         }
 
         //// デフォルト遷移
-        page.add(new TagAutoNextPage(PAGEID_NEXT_SYMBOL,(int)(2000+1)));
+        page.add(new TagAutoNextPage(PAGEID_NEXT_SYMBOL,2000+1));
 
         return new TagWriter(page).toGen();
 

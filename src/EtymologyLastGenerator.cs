@@ -73,7 +73,7 @@ public class EtymologyLastGenerator : DataGenerator {
             ));
 
             // 終端矢印
-            int mesh = 350;
+            int firstRowY = 350;
             // Rows are 140 px apart, starting at y = 350, so they sit at y = 350, 490, 630 and
             // 770.
             int titleskip = 140;
@@ -81,7 +81,7 @@ public class EtymologyLastGenerator : DataGenerator {
                 new string[]{
                     "sys_images/ety_arrow.png"
                 }
-            ).withPosition(new Position( 500, mesh ))
+            ).withPosition(new Position( 500, firstRowY ))
             .withDelay(IMG_DELAY1)
             );
 
@@ -93,7 +93,7 @@ public class EtymologyLastGenerator : DataGenerator {
                     }
                 ).withLabel(
                     word.etymology.ety_summary.ETY_summary_meaning
-                ).withPosition(new Position( 500, mesh+titleskip ))
+                ).withPosition(new Position( 500, firstRowY+titleskip ))
                 .withDelay(IMG_DELAY1)
                 .withFont(40,"black","#7663e6",FontName.NEX_ON_Lv1_Gothic_Low_OTFBold)
                 );
@@ -103,7 +103,7 @@ public class EtymologyLastGenerator : DataGenerator {
                 new string[]{
                     "sys_images/ety_arrow.png"
                 }
-            ).withPosition(new Position( 500, mesh+titleskip*2 ))
+            ).withPosition(new Position( 500, firstRowY+titleskip*2 ))
             .withDelay(IMG_DELAY2)
             );
 
@@ -114,7 +114,7 @@ public class EtymologyLastGenerator : DataGenerator {
                 }
             ).withLabel(
                 "^"+word.getEntry()+"^ : "+word.getMeaning()
-            ).withPosition(new Position( 500, mesh+titleskip*3 ))
+            ).withPosition(new Position( 500, firstRowY+titleskip*3 ))
             .withDelay(IMG_DELAY2)
             .withFont(40,"black","#7663e6",FontName.NEX_ON_Lv1_Gothic_Low_OTFBold)
             );
@@ -123,13 +123,13 @@ public class EtymologyLastGenerator : DataGenerator {
                 new string[]{
                     "sys_images/etymology_round_box.png"
                 }
-            ).withPosition(new Position( 500, mesh+titleskip*3 ))
+            ).withPosition(new Position( 500, firstRowY+titleskip*3 ))
             .withDelay(IMG_DELAY2)
             );
             // 単語拡大テキスト全文ハイライト
             page.add(new TagText(
                 "^"+word.getEntry()+"^ : "+word.getMeaning()
-            ).withPosition(new Position( 500, mesh+titleskip*3 ))
+            ).withPosition(new Position( 500, firstRowY+titleskip*3 ))
             .withDelay(IMG_DELAY2)
             .withFont(40,"black","#7663e6",FontName.NEX_ON_Lv1_Gothic_Low_OTFBold));
 

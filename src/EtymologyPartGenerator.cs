@@ -287,23 +287,23 @@ public class EtymologyPartGenerator : DataGenerator {
                 .withFont(50,"white","#7663e6") );
 
                 //// 派生語
-                int loop = 0;
+                int row = 0;
 
                 // Each sibling shows up one interval after the one before it, and rows are 100 px
                 // apart starting at y = 500.
-                int iv = (int)(2000*options.getShortRate());
+                int interval = (int)(2000*options.getShortRate());
                 foreach(var sib in ety_part.ety_siblings){
-                    int delay_time = loop*iv;
+                    int delay_time = row*interval;
 
                     page.add( new TagText( sib.ETY_sibling_text )
                     .withDelay(delay_time)
-                    .withPosition(180, 500+100*loop)
+                    .withPosition(180, 500+100*row)
                     .withAlign(Halign.LEFT)
                     .withFont(80,"#7663e6","#7663e6",FontName.NEX_ON_Lv1_Gothic_Low_OTFBold) );
 
                     page.add( new TagText( sib.ETY_sibling_meaning )
                     .withDelay(delay_time)
-                    .withPosition(450, 500+100*loop)
+                    .withPosition(450, 500+100*row)
                     .withAlign(Halign.LEFT)
                     .withFont(60,"#7663e6","#7663e6",FontName.NEX_ON_Lv1_Gothic_Low_OTFRegular) );
 
@@ -315,18 +315,18 @@ public class EtymologyPartGenerator : DataGenerator {
                     if(sound.hasUrls()){
                         page.add(new TagImage(new string[]{
                             "sys_images/sound_icon.png"
-                        }).withDelay(delay_time).withPosition(new Position( 220,500+100*loop )));
+                        }).withDelay(delay_time).withPosition(new Position( 220,500+100*row )));
 
                         page.add( sound );
                     }
-                    loop++;
+                    row++;
                 }
 
                 // The next button appears once the last sibling is shown, at count times the
                 // interval.
-                page.addAll( AppTagWriterConf.getNextButton(options,PAGEID_NEXT_SYMBOL,loop*iv) );
+                page.addAll( AppTagWriterConf.getNextButton(options,PAGEID_NEXT_SYMBOL,row*interval) );
 
-                if(0<loop){
+                if(0<row){
                     return new TagWriter(page).toGen();
                 }
 

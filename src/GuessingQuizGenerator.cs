@@ -30,7 +30,7 @@ public class GuessingQuizGenerator : DataGenerator
 
         // When word is null, entry keeps its default value of null.
         this.entry = (word != null) ? word.getEntry() : entry;
-        this.entryidx = (word == null) ? (int?)null : word.getEntryidx();
+        this.entryidx = (word == null) ? null : word.getEntryidx();
     }
 
     private String getPageid()
@@ -259,7 +259,7 @@ public class GuessingQuizGenerator : DataGenerator
 
             TagPage incorrect = new TagPage(getPageidIncorrect(i));
             incorrect.setAutoPile(true);
-            incorrect.addAutoNextPage(getPageidIncorrect2(i), (int)(500 * options.getShortRate()));
+            incorrect.addAutoNextPage(getPageidIncorrect2(i), (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT1 * options.getShortRate()));
             incorrect.addSetvar(AppTagWriterConf.getGuessingQuizPassVar(entry, entryidx.Value), "notpass");
 
             TagImage tagImage = new TagImage(new string[] { "sys_images/quiz_incorrect.png" });
@@ -277,7 +277,7 @@ public class GuessingQuizGenerator : DataGenerator
 
             TagPage incorrect2 = new TagPage(getPageidIncorrect2(i));
             incorrect2.setAutoPile(true);
-            incorrect2.addAutoNextPage(getPageidMeaning(), (int)(1500 * options.getShortRate()));
+            incorrect2.addAutoNextPage(getPageidMeaning(), (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT2 * options.getShortRate()));
 
 
             tagImage = new TagImage(new string[] {"sys_images/quiz_answer.png" });

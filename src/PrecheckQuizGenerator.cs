@@ -62,22 +62,22 @@ public class PrecheckQuizGenerator : DataGenerator {
 
         var answerIndex = UnityEngine.Random.Range(0, WRONG_CNT + 1);
 
-        var wrongTillNow = false;
+        var answerPlaced = false;
         var wrongCnt = word.getWrongCnt(true);
 
         if (wrongCnt > 0) {
             for (var i = 0; i < wrongCnt && i < WRONG_CNT; i++) {
-                if (!wrongTillNow) {
+                if (!answerPlaced) {
                     if (answerIndex <= i) {
                         answerXY = getQuizItem(nextPositionIdx++, word.getShortmeaning());
-                        wrongTillNow = true;
+                        answerPlaced = true;
                     }
                 }
                 wrongXY[i] = getQuizItem(nextPositionIdx++, word.getWrong(i, true));
             }
         }
         // Past the last wrong choice (or with none) the answer takes the next slot.
-        if (!wrongTillNow) {
+        if (!answerPlaced) {
             answerXY = getQuizItem(nextPositionIdx++, word.getShortmeaning());
         }
     }
@@ -182,7 +182,7 @@ public class PrecheckQuizGenerator : DataGenerator {
         for (var i = 0; i < wrongXY.Length && wrongXY[i] != null; i++) {
             var tagPage = new TagPage(getPageidIncorrect(i));
             tagPage.setAutoPile(true);
-            tagPage.addAutoNextPage(getPageidIncorrect2(i), (int)(0.5f * 1000 * options.getShortRate()));
+            tagPage.addAutoNextPage(getPageidIncorrect2(i), (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT1 * options.getShortRate()));
             // A wrong choice marks the word NOTPASS, then the second page shows the right answer
             // before moving on.
             tagPage.addSetvar(AppTagWriterConf.getEntryTestPassVar(entry, entryidx.Value), Values.NOTPASS);
@@ -197,7 +197,7 @@ public class PrecheckQuizGenerator : DataGenerator {
 
             var tagPage2 = new TagPage(getPageidIncorrect2(i));
             tagPage2.setAutoPile(true);
-            tagPage2.addAutoNextPage(Names.PAGEID_NEXT_SYMBOL, (int)(1.5f * 1000 * options.getShortRate()));
+            tagPage2.addAutoNextPage(Names.PAGEID_NEXT_SYMBOL, (int)(AppTagWriterConf.TIME_QUIZ_INCORRECT2 * options.getShortRate()));
 
             var answerImg = new TagImage(system.quiz_answer);
             answerImg.setClickable(getClickableVar(), ConditionSign.EQUALS, Values.TRUE);

@@ -51,7 +51,7 @@ public class RestudyContentsGenerator : DataGenerator {
     }
 
     /// <summary>
-    /// Has no callers in these files; its buttons point at the previous and next history pages
+    /// Has no callers; its buttons point at the previous and next history pages
     /// around the last word.
     /// </summary>
     private bool makeAutopilePageGen(TagPage tagPage) {

@@ -80,8 +80,8 @@ public class StudycheckContentsGenerator : DataGenerator {
                 card.addClickSetvar(AppTagWriterConf.getStudycheckCntVar(), "+1", "-1");
 
                 if (word.getPronunciationSize() > 0) {
-                    for (int y = 0; y < word.getPronunciationSize(); y++) {
-                        card.addClickMedia(word.pronunciations[y].getProUrl_forService());
+                    for (int pronIdx = 0; pronIdx < word.getPronunciationSize(); pronIdx++) {
+                        card.addClickMedia(word.pronunciations[pronIdx].getProUrl_forService());
                     }
                 } else {
                     card.addClickMedia(system.effect_typing);
