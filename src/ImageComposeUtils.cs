@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Image composition support (results in ImageComposeResult). load() runs at screen load; the fragment
-/// holds no composition data to read, so it only reports that loading took place.
+/// Image composition support (results in ImageComposeResult). load() runs at screen load; there is
+/// no composition data to read, so it only reports that loading took place.
 /// </summary>
 public static class ImageComposeUtils
 {

@@ -186,7 +186,7 @@ public abstract class TagObject : MonoBehaviour
     }
 
     /// <summary>
-    /// A plain scale (the first-commit code converts sizes with it too): x across, y down.
+    /// A plain scale (TagImageObject converts box sizes with it too): x across, y down.
     /// </summary>
     public static float getRealx(float x)
     {
